@@ -1,0 +1,23 @@
+using System.IO;
+using UnityEngine;
+
+/// <summary>A fresh engine world for each test: no objects, no prefs, time at 0, saves in a temp folder.</summary>
+public static class World
+{
+    public static void Fresh()
+    {
+        Host.PersistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + System.Environment.ProcessId);
+        Host.Reset();
+    }
+
+    /// <summary>An object named name under parent (or at the root), active, with T added.</summary>
+    public static T Add<T>(string name, GameObject parent = null) where T : Component
+    {
+        GameObject go = new GameObject { name = name };
+        if (parent != null)
+        {
+            go.transform.SetParent(parent.transform, false);
+        }
+        return go.AddComponent<T>();
+    }
+}
