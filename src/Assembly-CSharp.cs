@@ -134,7 +134,7 @@ public class GetFreePanel : PopupBoxBase
 
     void OnClickClose()
     {
-        Hide();
+        Hide(null, true);
     }
 
     void OnClickWatch()
@@ -262,7 +262,7 @@ public class SceneLockPanel : PopupBoxBase
 
     void OnClickClose()
     {
-        Hide();
+        Hide(null, true);
     }
 
     void OnClickLock()
@@ -353,7 +353,7 @@ public class InfoDialog : PopupBoxBase
 
         if (buttonName == "ButtonClose")
         {
-            Hide();
+            Hide(null, true);
         }
         else if (buttonName == "ButtonFacebook")
         {

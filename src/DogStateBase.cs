@@ -280,7 +280,7 @@ public class SeatWaitState_DogAnimator : StateMachineBehaviour
                 {
                     Debug.Log("DogAi name: " + mDogAI.name);
 
-                    if (mDogAI != null && mDogAI.DogAnimator.GetInteger("State") != (int)DogAI.E_DogAniType.WaitingState)
+                    if (mDogAI != null && mDogAI.DogAnimator.GetInteger("State") != (int)DogAI.E_DogAniType.SeatWaitState)
                     {
                         // Both bounds come from the same BoxCollider, so this intersection
                         // compares a box with itself.
@@ -290,7 +290,7 @@ public class SeatWaitState_DogAnimator : StateMachineBehaviour
 
                 // Even when randomising is allowed, a pose is set only while State is
                 // WaitingState.
-                if (isRandom && mDogAI.MAnimator.GetInteger("State") == (int)DogAI.E_DogAniType.WaitingState)
+                if (isRandom && mDogAI.MAnimator.GetInteger("State") == (int)DogAI.E_DogAniType.SeatWaitState)
                 {
 
                     // With no matching order state, the full range 1 to 6 is used.

@@ -272,7 +272,7 @@ public class LockObject : DirtyObject
 							() => {
 								this.gameObject.GetComponent<BoxCollider> ().enabled = true;
 								this.OnDoRefresh();
-						}, onPlaySoundAfterStop:null, path:"UI/Prefabs/FlyCoins", cacheSound:false); 
+						}, firstCoinCallBack:null, prefabPath:"UI/Prefabs/FlyCoins", isPlaySound:false); 
 					}); 
 		}
     }

@@ -943,7 +943,7 @@ public class MainScene : PMiniGame
         // showing again.
         if (!GameProgressData.Instance.IsShowedAgeDialog() && GameProgressData.AppraiseStart == 2)
         {
-            AgeDialog.ShowDialog();
+            AgeDialog.ShowDialog(null);
             GameProgressData.AppraiseStart = 1;
         }
     }
@@ -1031,7 +1031,7 @@ public class MainScene : PMiniGame
 			}
 			if (GUI.Button(new Rect(150, 600, 100, 50), new GUIContent("显示年龄弹窗")))
 			{
-				AgeDialog.ShowDialog ();
+				AgeDialog.ShowDialog (null);
 			}
 
         }

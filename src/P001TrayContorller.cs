@@ -11,7 +11,7 @@ public class P001TrayContorller : MonoBehaviour
 	protected GameObject UI_Root;
 	protected GameObject Art_Root;
 	protected P001Scene curGame;
-	protected P001Scene.E_P001State curState = P001Scene.E_P001State.None;
+	protected P001Scene.E_P001State curState = P001Scene.E_P001State.Brush;
 	protected List<TrayContainer> mTrayContainer = new List<TrayContainer>();
 	public Dictionary<int, List<TrayContainer>> trayDic = new Dictionary<int, List<TrayContainer>>();
 	protected TrayContainer curTrayContainer;//当前操作的盘

@@ -778,7 +778,7 @@ public class P002Scene : PMiniGame
 			                     null, 
 			                     ()=>
 			{
-                Singleton<GameProgressData>.Instance.SaveGet10000CoinsPurchasedAll();
+                Singleton<GameProgressData>.Instance.SaveGet10000CoinsPurchasedAll(false);
 			},
 			                     "UI/Prefabs/FlyCoinsPurchased",
 			                     true);
