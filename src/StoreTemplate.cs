@@ -381,6 +381,36 @@ public class StringsTemplate
                     msData.Add(temp.key, temp);
 
                     temp = new StringsTemplate();
+                    temp.key = "Goods_GetAll";
+                    temp.text = "完整版";
+                    msData.Add(temp.key, temp);
+
+                    temp = new StringsTemplate();
+                    temp.key = "Goods_NoAds";
+                    temp.text = "移除广告";
+                    msData.Add(temp.key, temp);
+
+                    temp = new StringsTemplate();
+                    temp.key = "Goods_Spa";
+                    temp.text = "解锁全部美容馆道具";
+                    msData.Add(temp.key, temp);
+
+                    temp = new StringsTemplate();
+                    temp.key = "Goods_Nail";
+                    temp.text = "解锁全部美甲产品";
+                    msData.Add(temp.key, temp);
+
+                    temp = new StringsTemplate();
+                    temp.key = "Goods_Cosmetic";
+                    temp.text = "解锁全部化妆品";
+                    msData.Add(temp.key, temp);
+
+                    temp = new StringsTemplate();
+                    temp.key = "Goods_Costumes";
+                    temp.text = "解锁全部衣服、头饰、\n眼镜、项圈等服饰";
+                    msData.Add(temp.key, temp);
+
+                    temp = new StringsTemplate();
                     temp.key = "achi_001";
                     temp.text = "完成换装";
                     msData.Add(temp.key, temp);
@@ -874,6 +904,36 @@ public class StringsTemplate
                     temp = new StringsTemplate();
                     temp.key = "store_009";
                     temp.text = "RESTORE";
+                    msData.Add(temp.key, temp);
+
+                    temp = new StringsTemplate();
+                    temp.key = "Goods_GetAll";
+                    temp.text = "Full Version";
+                    msData.Add(temp.key, temp);
+
+                    temp = new StringsTemplate();
+                    temp.key = "Goods_NoAds";
+                    temp.text = "No Ads";
+                    msData.Add(temp.key, temp);
+
+                    temp = new StringsTemplate();
+                    temp.key = "Goods_Spa";
+                    temp.text = "Unlock All the Beauty Items";
+                    msData.Add(temp.key, temp);
+
+                    temp = new StringsTemplate();
+                    temp.key = "Goods_Nail";
+                    temp.text = "Unlock All the Nail Items";
+                    msData.Add(temp.key, temp);
+
+                    temp = new StringsTemplate();
+                    temp.key = "Goods_Cosmetic";
+                    temp.text = "Unlock All the Cosmetics";
+                    msData.Add(temp.key, temp);
+
+                    temp = new StringsTemplate();
+                    temp.key = "Goods_Costumes";
+                    temp.text = "Unlock All the Outfits";
                     msData.Add(temp.key, temp);
 
                     temp = new StringsTemplate();
