@@ -15,7 +15,7 @@ public class CustomScroll : ScrollBase,IMove,ILoadIcon{
 
     public bool Show(float duration = 0.5f,bool animation = true, ED_Void call = null)
     {
-        if (keep && state == ScrollState.Hided || state == ScrollState.Default)
+        if (keep && (state == ScrollState.Hided || state == ScrollState.Default))
         {
             state = ScrollState.Showing;
             gameObject.SetActive(true);

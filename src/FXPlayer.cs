@@ -38,7 +38,7 @@ public class FXPlayer : MonoBehaviour
 		}
 		else if (loopType == FxSoundLoopType.Loop)
 		{
-			WJSound2D.PlayEffect(clip, true, 1f, delay);
+			effectId = WJSound2D.PlayEffect(clip, true, 1f, delay);
 		}
     }
 

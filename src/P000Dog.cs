@@ -86,9 +86,9 @@ public class P000Dog : Dog
 				if (template.lash != string.Empty)
 					Singleton<GameProgressData>.Instance.SetDress (RoleKey, mDogIndexKey, "Eyelash", template.lash);
 				if (template.facepaint != string.Empty)
-					Singleton<GameProgressData>.Instance.SetDress (RoleKey, mDogIndexKey, "Facepaint", template.facepaint);
+					Singleton<GameProgressData>.Instance.SetDress (RoleKey, mDogIndexKey, "FacePaint", template.facepaint);
 				if (template.shadow != string.Empty)
-					Singleton<GameProgressData>.Instance.SetDress (RoleKey, mDogIndexKey, "Eyeshadow", template.shadow);
+					Singleton<GameProgressData>.Instance.SetDress (RoleKey, mDogIndexKey, "EyeShadow", template.shadow);
 			}else{
 				for (int i = 7; i <12; i++) {
 					Dog.E_DressUpType type = (Dog.E_DressUpType)i;

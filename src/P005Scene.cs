@@ -700,8 +700,9 @@ public class P005Scene : PMiniGame
 
     protected void OnSmallAchievementAniComplete(Spine.TrackEntry track)
     {
-        track.animation.name = "aniIdle";
-        track.loop = true;
+        SkeletonAnimation skeleton = mAchieveSkeletonList.Find(s => s.AnimationState.GetCurrent(0) == track);
+        skeleton.AnimationName = "aniIdle";
+        skeleton.loop = true;
     }
 
     /// <summary>
@@ -753,8 +754,9 @@ public class P005Scene : PMiniGame
 
     protected void PopShowPlayAniIdle(Spine.TrackEntry track)
     {
-        track.animation.name = "aniIdle";
-        track.loop = true;
+        SkeletonAnimation skeleton = mNewAchieve.GetComponent<SkeletonAnimation>();
+        skeleton.AnimationName = "aniIdle";
+        skeleton.loop = true;
     }
 
     /// <summary>

@@ -70,7 +70,6 @@ public class P006DogAI : DogAI {
     {
         customAni = gameObject.AddComponent<CustomAnimator>();
         randomIdle = gameObject.AddComponent<RandomIdleController>();
-        mAnimator.GetBehaviour<WalkState_DogAnimator>().OnWalkStateExit += OnWalkExit;
         mAnimator.GetBehaviour<WalkState_DogAnimator>().SetDog(this);
         mAnimator.GetBehaviour<SitState_DogAnimator>().SetDog(this);
     }

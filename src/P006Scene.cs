@@ -101,6 +101,7 @@ public class P006Scene : PMiniGame
     protected void InitGuide()
     {
         guideClick = WJUtils.FindComponent<NGUIEventDelegate>(UI_Root, "ClickGuide");
+        guideClick.OnSingleClick += OnGuideClick;
         guideClick.gameObject.SetActive(false);
         isGuide = GameProgressData.IsGuide();
         if (isGuide)

@@ -585,10 +585,7 @@ public class ScrollContainer : MonoBehaviour
     #region NewHint
     public bool IsNewSign(string key)
     {
-        // When no value is stored for the key, the default 1 makes every item count as new.
-        bool showNew = PlayerPrefs.GetInt("IsNewSign_" + key, 1) == 0 ? false : true;
-
-        return showNew;
+        return Singleton<GameProgressData>.Instance.IsNewSign(key);
     }
 
     public void SetIsNewSign(string key, bool isNew)

@@ -38,6 +38,12 @@ namespace Spine
             return current;
         }
 
+        // Only track 0 is played here.
+        public TrackEntry GetCurrent(int trackIndex)
+        {
+            return trackIndex == 0 ? current : null;
+        }
+
         internal void ClearTrack()
         {
             current = null;
