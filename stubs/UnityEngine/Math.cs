@@ -404,20 +404,6 @@ namespace UnityEngine
             }
             return new Vector3(x, y, z);
         }
-
-        // Translation * rotation * scale, as Unity's Matrix4x4.TRS.
-        internal static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s)
-        {
-            Vector3 cx = q * new Vector3(s.x, 0f, 0f);
-            Vector3 cy = q * new Vector3(0f, s.y, 0f);
-            Vector3 cz = q * new Vector3(0f, 0f, s.z);
-            Matrix4x4 m = default(Matrix4x4);
-            m.m00 = cx.x; m.m01 = cy.x; m.m02 = cz.x; m.m03 = pos.x;
-            m.m10 = cx.y; m.m11 = cy.y; m.m12 = cz.y; m.m13 = pos.y;
-            m.m20 = cx.z; m.m21 = cy.z; m.m22 = cz.z; m.m23 = pos.z;
-            m.m33 = 1f;
-            return m;
-        }
     }
 
     public struct Mathf

@@ -113,17 +113,7 @@ public static class WJUtils
         {
             return null;
         }
-        GameObject go = (GameObject)Object.Instantiate(prefab);
-        if (parent != null)
-        {
-            Transform t = go.transform;
-            t.SetParent(parent.transform, false);
-            t.localPosition = Vector3.zero;
-            t.localRotation = Quaternion.identity;
-            t.localScale = Vector3.one;
-            go.layer = parent.layer;
-        }
-        return go;
+        return NGUITools.AddChild(parent, prefab);
     }
 
     /// <summary>Moves child under parent; keepLocalTransform false resets its local transform.</summary>
