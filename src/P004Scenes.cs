@@ -1624,17 +1624,16 @@ public class P004Scenes : PMiniGame
         }
         if (hasSpace)
         {
-            // This loop always ends because hasSpace proved at least one slot is null. If no slot
-            // is free, randomeFingerIndex stays 0.
+            // This loop always ends because hasSpace proved at least one slot is null.
             randomeFingerIndex = UnityEngine.Random.Range(1, 21);
             while (diamondDic[randomeFingerIndex] != null)
             {
                 randomeFingerIndex = UnityEngine.Random.Range(1, 21);
             }
         }
-        // The count check comes after the slot search. When it passes, an existing diamond is
-        // swapped for the new type instead of a new one being placed.
-        if (diamondNum > 20)
+        // The count check comes after the slot search. When every slot is taken, an existing
+        // diamond is swapped for the new type instead of a new one being placed.
+        if (diamondNum > 20 || !hasSpace)
         {
             Debug.Log("钻石已达上限");
             ReplaceDiamond(sender);

@@ -450,6 +450,7 @@ public class ScrollContainer : MonoBehaviour
             if (items[i].Template.key == useItemKey)
             {
                 items[i].CurState = ScrollItem.State.Selected;
+                SetIsNewSign(items[i].Template.key, false);
             }
             else
             {

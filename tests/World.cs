@@ -7,6 +7,10 @@ public static class World
     public static void Fresh()
     {
         Host.PersistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + System.Environment.ProcessId);
+        if (Directory.Exists(Host.PersistentDataPath))
+        {
+            Directory.Delete(Host.PersistentDataPath, true);
+        }
         Host.Reset();
     }
 

@@ -188,6 +188,11 @@ namespace UnityEngine
 
         public static void Reset()
         {
+            // Every object goes as Destroy takes it (OnDisable, OnDestroy), so handlers come off static events.
+            foreach (GameObject go in roots.ToArray())
+            {
+                DestroyNow(go);
+            }
             Action handler = Resetting;
             if (handler != null)
             {

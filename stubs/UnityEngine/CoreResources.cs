@@ -28,6 +28,11 @@ namespace UnityEngine
             }
             string assetName = path == null ? string.Empty : path.Substring(path.LastIndexOf('/') + 1);
             asset = Create(typeof(T), assetName);
+            // The game's effect prefabs (under "Particles/") carry a ParticleSystem on their root.
+            if (asset is GameObject && path != null && path.StartsWith("Particles/"))
+            {
+                ((GameObject)asset).AddComponent<ParticleSystem>();
+            }
             cache[key] = asset;
             return (T)asset;
         }

@@ -23,6 +23,7 @@ public static class WJSound2D
         {
             sMute = false;
             sLastId = 0;
+            BackgroundMusic = null;
             sPlaying.Clear();
         };
     }
@@ -43,9 +44,13 @@ public static class WJSound2D
         }
     }
 
+    /// <summary>Stand-in only: the clip name of the background music last asked for (null: none).</summary>
+    public static string BackgroundMusic { get; private set; }
+
     public static void PlayBackgroundMusic(string clipName, float volume)
     {
-        // No audio device: nothing to play.
+        // No audio device: it keeps what was asked for.
+        BackgroundMusic = clipName;
     }
 
     public static int PlayEffect(AudioClip clip, bool loop = false, float volume = 1f, float delay = 0f)

@@ -1,0 +1,277 @@
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class ScenesTests
+{
+    private static readonly FieldInfo NextScene = typeof(LoadingScene).GetField("sNextScene", BindingFlags.NonPublic | BindingFlags.Static);
+    private static readonly FieldInfo CurScene = typeof(LoadingScene).GetField("sCurScene", BindingFlags.NonPublic | BindingFlags.Static);
+
+    // Job 2 with the player's scenes: the loading screen opens over the current scene; it stops there
+    // because LoadingScene.Awake needs its dogs (dogRoot) and LoadingFade01 its "Widget" (scene content).
+    [Fact]
+    public void GotoSceneOpensTheLoadingScreenOverTheCurrentSceneAndIgnoresCallsWhileLoading()
+    {
+        World.Fresh();
+        LoadingScene.IsLoading = false;
+        try
+        {
+            Program.Run("P006", 3);
+            LoadingScene.GotoScene("P002");
+            LoadingScene.GotoScene("P003");
+            Host.RunFrames(3);
+            Assert.Equal("LoadingScene", Host.ActiveScene);
+            Assert.NotNull(Object.FindObjectOfType<P006Scene>());
+            Assert.NotNull(Object.FindObjectOfType<LoadingScene>());
+            Assert.True(LoadingScene.IsLoading);
+            Assert.Equal("P002", NextScene.GetValue(null));
+        }
+        finally
+        {
+            LoadingScene.IsLoading = false;
+        }
+    }
+
+    // Issue 5: a page loaded by the start runs PBase's hooks through to OnLoaded, where PMiniGame stores the page.
+    [Fact]
+    public void LoadingAPageRunsItsHooksThroughToOnLoaded()
+    {
+        World.Fresh();
+        GameProgressData.SceneIndex = (int)PageNumber.Main;
+        try
+        {
+            Program.Run("P005", 3);
+            Assert.Equal("P005", Host.ActiveScene);
+            Assert.Equal((int)PageNumber.P005, GameProgressData.SceneIndex);
+        }
+        finally
+        {
+            GameProgressData.SceneIndex = (int)PageNumber.Main;
+        }
+    }
+
+    [Theory]
+    [InlineData(1, 0)]
+    [InlineData(2, 1)]
+    [InlineData(7, 2)]
+    [InlineData(20, 3)]
+    public void SetDogIndexShowsTheLoadingDogOfTheSendersBreed(int index, int dog)
+    {
+        World.Fresh();
+        GameObject go = new GameObject { name = "Dog" };
+        go.SetActive(false);
+        DogAI sender = go.AddComponent<DogAI>();
+        sender.Index = index;
+        LoadingScene.SetDogIndex(sender);
+        Assert.Equal(dog, LoadingScene.dogIndex);
+        sender.Index = 0;
+        LoadingScene.SetDogIndex(sender);
+        Assert.Equal(dog, LoadingScene.dogIndex);
+        LoadingScene.SetDogIndex(null);
+        Assert.Equal(0, LoadingScene.dogIndex);
+    }
+
+    private class AdsProbe : LoadingScene
+    {
+        public void Ads() { AddChartboost(); }
+        public bool Video() { return ShouldDisplayVideoAds(); }
+    }
+
+    private static AdsProbe Probe(string from, string to)
+    {
+        CurScene.SetValue(null, from);
+        NextScene.SetValue(null, to);
+        GameObject go = new GameObject { name = "Loading" };
+        go.SetActive(false);
+        return go.AddComponent<AdsProbe>();
+    }
+
+    // Job 3: the first scene change shows the Startup ad once; later ones the Default ad on the way into Main.
+    [Fact]
+    public void FirstSceneChangeShowsTheStartupAdOnceThenTheDefaultAdIntoMain()
+    {
+        World.Fresh();
+        object cur = CurScene.GetValue(null), next = NextScene.GetValue(null);
+        try
+        {
+            GameProgressData.DisenableIsGuide();
+            AdsProbe probe = Probe("P001", "Main");
+            probe.Ads();
+            Assert.Contains(Host.Log, l => l.Contains("ChartBoostCheckCounterAndShow: Startup"));
+            Assert.False(Singleton<GameProgressData>.Instance.IsFirstClickPlay());
+            Host.Log.Clear();
+            probe.Ads();
+            Assert.Contains(Host.Log, l => l.Contains("ChartBoostCheckCounterAndShow: Default"));
+            Assert.DoesNotContain(Host.Log, l => l.Contains("Startup"));
+        }
+        finally
+        {
+            CurScene.SetValue(null, cur);
+            NextScene.SetValue(null, next);
+        }
+    }
+
+    [Theory]
+    [InlineData(3, 1, "P001", "Main", false, true, 4)]
+    [InlineData(4, 0, "P001", "Main", true, false, 4)]
+    [InlineData(2, 0, "P001", "Main", false, false, 2)]
+    [InlineData(-1, 0, "P001", "Main", true, false, -1)]
+    [InlineData(-1, 1, "P001", "Main", false, false, -1)]
+    [InlineData(-1, 0, "Main", "P001", false, false, -1)]
+    [InlineData(-1, 0, "FirstScene", "Main", false, false, -1)]
+    [InlineData(-1, 0, "P001", "P002", false, false, -1)]
+    public void VideoAdOnlyIntoMainAfterTheGuideAndTheRatingPromptOnceAtStageThree(int appraise, int guide, string from, string to, bool ad, bool rating, int appraiseAfter)
+    {
+        World.Fresh();
+        object cur = CurScene.GetValue(null), next = NextScene.GetValue(null);
+        try
+        {
+            if (appraise >= 0) GameProgressData.AppraiseStart = appraise;
+            PlayerPrefs.SetInt("IsGuide", guide);
+            Assert.Equal(ad, Probe(from, to).Video());
+            Assert.Equal(rating, Host.Log.Exists(l => l.Contains("PromptForRating")));
+            Assert.Equal(appraiseAfter, GameProgressData.AppraiseStart);
+        }
+        finally
+        {
+            CurScene.SetValue(null, cur);
+            NextScene.SetValue(null, next);
+        }
+    }
+    // Popups: the board with the two children PopupBoxBase reads ("content", "mask"); ShowDialog itself
+    // instantiates the prefab, which is content.
+    private static T Board<T>() where T : PopupBoxBase
+    {
+        GameObject go = new GameObject { name = "board" };
+        World.Add<UIWidget>("content", go);
+        World.Add<UISprite>("mask", go);
+        return go.AddComponent<T>();
+    }
+
+    private static void Click(PopupBoxBase board, string button)
+    {
+        UIButton b = World.Add<UIButton>(button, board.gameObject);
+        b.onClick.Add(new EventDelegate(board, "OnButtonClick"));
+        UICamera.Click(b.gameObject);
+    }
+
+    private class Prompt : PromptBoard
+    {
+        public void Set(string k, ED_Void cb) { key = k; callBack = cb; }
+    }
+
+    private class Warning : WarmingBoard
+    {
+        public static bool Open { get { return isShow; } set { isShow = value; } }
+        public void Set(ED_Void cb) { callBack = cb; }
+    }
+
+    // Job 23: the leave-game prompt runs the caller's callback on Yes only, after the board hides.
+    [Theory]
+    [InlineData("Buttonyes", true)]
+    [InlineData("Buttonno", false)]
+    [InlineData("ButtonClose", false)]
+    public void LeaveGamePromptRunsTheCallbackOnYesOnly(string button, bool runs)
+    {
+        World.Fresh();
+        Prompt board = Board<Prompt>();
+        World.Add<UILabel>("tips_up", board.transform.Find("content").gameObject).gameObject.AddComponent<LabelAdapter>();
+        bool ran = false;
+        board.Show(null, PopupBoxBase.PopupMode.ScaleOutbackWithAlpha);
+        board.Set("home_001", () => ran = true);
+        Host.RunFrames(30);
+        Click(board, button);
+        Assert.False(ran);
+        Host.RunFrames(30);
+        Assert.Equal(runs, ran);
+        Assert.False(board);
+    }
+
+    [Fact]
+    public void WarningBoardRunsTheCallbackOnCloseAndAtOnceWhileAnotherIsOpen()
+    {
+        World.Fresh();
+        int ran = 0;
+        Warning.Open = true;
+        WarmingBoard.ShowDialog(() => ran++);
+        Assert.Equal(1, ran);
+        Warning board = Board<Warning>();
+        board.Show(null, PopupBoxBase.PopupMode.ScaleOutbackWithAlpha);
+        board.Set(() => ran++);
+        Host.RunFrames(30);
+        Click(board, "ButtonClose");
+        Host.RunFrames(30);
+        Assert.Equal(2, ran);
+        Assert.False(Warning.Open);
+    }
+
+    // The game menu (LBPopupMenu forwarding to PopupMenu): photo and home raise their events, music toggles mute.
+    [Theory]
+    [InlineData("button_shot", "photo")]
+    [InlineData("button_home", "home")]
+    [InlineData("music", "mute")]
+    public void GameMenuButtonsRaiseTheirEventsAndMusicTogglesMute(string button, string expected)
+    {
+        World.Fresh();
+        GameObject go = new GameObject { name = "PopupMenu" };
+        LBPopupMenu lb = go.AddComponent<LBPopupMenu>();
+        lb.ButtonHorizontal = new List<string>();
+        lb.ButtonVertical = new List<string>();
+        lb.ButtonMusic = "music";
+        lb.ClickTarget = go;
+        lb.ClickTargetMethod = "OnPopupMenuClick";
+        PopupMenu menu = go.AddComponent<PopupMenu>();
+        string got = null;
+        menu.OnClickTakePhoto += () => got = "photo";
+        menu.OnClickGoHome += () => got = "home";
+        Host.Step();
+        UIButton b = World.Add<UIButton>(button, go);
+        b.onClick.Add(new EventDelegate(lb, "OnButtonClick"));
+        UICamera.Click(b.gameObject);
+        if (WJSound2D.Mute) got = "mute";
+        Assert.Equal(expected, got);
+    }
+
+    private class Page : PMiniGame
+    {
+        public PageNumber Number;
+        protected override PageNumber GetPageNum() { return Number; }
+        protected override void SuperAwake() { }
+        protected override void SuperStart() { }
+        protected override void OnLoaded() { }
+    }
+
+    // Job 24: the snapshot's buttons share, mail and save the last screenshot.
+    [Theory]
+    [InlineData("ButtonShare", "SharePhoto ")]
+    [InlineData("ButtonEmail", "SendEMail |PuppySalon!")]
+    [InlineData("ButtonPhotos", "SaveLastScreenshotToSystemAlbum PuppySalon")]
+    public void SnapshotButtonsShareMailAndSaveTheScreenshot(string button, string call)
+    {
+        World.Fresh();
+        Snapshot snap = World.Add<Snapshot>("Snapshot");
+        WJUtils.CaptureScreen(null, false);
+        UIButton b = World.Add<UIButton>(button, snap.gameObject);
+        b.onClick.Add(new EventDelegate(snap, "OnSnapshotButtonClick"));
+        UICamera.Click(b.gameObject);
+        string line = Host.Log.Find(l => l.Contains(call));
+        Assert.NotNull(line);
+        if (button != "ButtonPhotos") Assert.EndsWith("Screenshot.png", line);
+    }
+
+    [Theory]
+    [InlineData(PageNumber.Photo, 1)]
+    [InlineData(PageNumber.P002, 0)]
+    public void ShowButtonCountsThePhotoAchievementOnlyOnThePhotoPage(PageNumber page, int count)
+    {
+        World.Fresh();
+        World.Add<Page>("PBase").Number = page;
+        Snapshot snap = World.Add<Snapshot>("Snapshot");
+        UIButton b = World.Add<UIButton>("ButtonShow", snap.gameObject);
+        b.onClick.Add(new EventDelegate(snap, "OnSnapshotButtonClick"));
+        UICamera.Click(b.gameObject);
+        Assert.Equal(count, Singleton<GameProgressData>.Instance.GetAchievementItemCount("Achievement_04"));
+    }
+}
