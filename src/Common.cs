@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using TORVILOR;
 
 /// <summary>
 /// Helpers shared by every scene: sounds by SoundTemplate key, particles, purchase state and ads.
@@ -20,7 +19,6 @@ public static class Common
     #region Sound
     /// <summary>
     /// Plays the sound of a SoundTemplate key after delay seconds (plus the template's own delay).
-    /// An entry holding several clip names (separated by ':' or ';') plays one of them at random.
     /// An unknown key logs a warning and plays nothing.
     /// </summary>
     public static void PlaySoundEffect(string key, float delay = 0f)
@@ -30,13 +28,12 @@ public static class Common
             key = DEFAULT_CLICK_SOUND;
         }
         SoundTemplate tem = SoundTemplate.Tem(key);
-        if (tem == null || string.IsNullOrEmpty(tem.Name))
+        if (tem == null)
         {
             Debug.LogWarning("Common.PlaySoundEffect: no sound for key " + key);
             return;
         }
-        string[] names = tem.Name.Split(':', ';');
-        AudioClip clip = LoadAudio(names[Random.Range(0, names.Length)]);
+        AudioClip clip = GameUtils.GetAudio(key);
         if (clip == null)
         {
             return;
@@ -58,25 +55,6 @@ public static class Common
             WJSound2D.StopEffect(id);
             msSoundIds.Remove(key);
         }
-    }
-
-    /// <summary>
-    /// Loads a clip by name from the language folder, else from the shared Audio folder (as
-    /// GameUtils.GetAudio does).
-    /// </summary>
-    private static AudioClip LoadAudio(string name)
-    {
-        string path = "Audio/" + SettingReader.ScriptableObject.Language.ToString() + "/";
-        AudioClip clip = Resources.Load<AudioClip>(path + name);
-        if (clip == null)
-        {
-            clip = Resources.Load<AudioClip>("Audio/" + name);
-        }
-        if (clip == null)
-        {
-            Debug.LogWarning("Common.PlaySoundEffect: no audio clip " + name);
-        }
-        return clip;
     }
     #endregion
 
@@ -178,8 +156,7 @@ public static class Common
 
     public static void ShowFirstTimeRate()
     {
-        WJUtils.PromptForRating("Rate PuppySalon", "If you enjoy PuppySalon, please take a moment to rate it!",
-            "market://details?id=com.gamestudio.puppysalon");
+        WJUtils.PromptForRating("", "If you like this game please rate it to keep free updates coming. Thanks!", "https://play.google.com/store/apps/details?id=com.example.puppysalon");
     }
 
     /// <summary>
