@@ -14,6 +14,8 @@ public static class Program
         string scene = args.Length > 0 ? args[0] : "P006";
         int frames = args.Length > 1 ? int.Parse(args[1]) : 150;
         Run(scene, frames);
+        // Unity writes the prefs when the application quits.
+        PlayerPrefs.Save();
         Console.WriteLine("ran " + frames + " frames; active scene: " + Host.ActiveScene);
     }
 
