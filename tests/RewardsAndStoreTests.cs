@@ -25,7 +25,7 @@ public class RewardsAndStoreTests
 
     static T Kid<T>(GameObject parent, string name) where T : Component
     {
-        return Kid(parent, name).AddComponent<T>();
+        return World.Add<T>(name, parent);
     }
 
     /// <summary>The prefab Resources hands out for path, with the popup base's "content" and "mask".</summary>
@@ -358,7 +358,6 @@ public class RewardsAndStoreTests
         SignIn sign = Off<SignIn>("SignIn");
         sign.Prepare();
         UIButton button = Kid<UIButton>(null, "Day0" + day);
-        button.gameObject.AddComponent<BoxCollider>();
         button.onClick.Add(new EventDelegate(sign, "OnClickSignInItem"));
 
         UICamera.Click(button.gameObject);

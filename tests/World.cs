@@ -14,13 +14,18 @@ public static class World
         Host.Reset();
     }
 
-    /// <summary>An object named name under parent (or at the root), active, with T added.</summary>
+    /// <summary>An object named name under parent (or at the root), active, with T added (a button with its
+    /// collider, as in a scene, so that a touch reaches it).</summary>
     public static T Add<T>(string name, GameObject parent = null) where T : Component
     {
         GameObject go = new GameObject { name = name };
         if (parent != null)
         {
             go.transform.SetParent(parent.transform, false);
+        }
+        if (typeof(UIButton).IsAssignableFrom(typeof(T)))
+        {
+            go.AddComponent<BoxCollider>();
         }
         return go.AddComponent<T>();
     }

@@ -58,9 +58,11 @@ public class UICamera : MonoBehaviour
         return touch;
     }
 
-    // Stand-in only: a finger goes down on go (pressed true) or up (pressed false).
+    // Stand-in only: a finger goes down on go (pressed true) or up (pressed false). As NGUI, a press lands
+    // only on an object its touch ray hits; the drag and the release go to the object the press reached.
     public static void Press(GameObject go, bool pressed)
     {
+        go = pressed ? Reach(go) : Pressed(go);
         MouseOrTouch touch = Begin(go);
         if (pressed)
         {
@@ -94,6 +96,7 @@ public class UICamera : MonoBehaviour
     // Stand-in only: the finger on go moves by delta screen pixels.
     public static void Drag(GameObject go, Vector2 delta)
     {
+        go = Pressed(go);
         MouseOrTouch touch = Begin(go);
         touch.touchBegan = false;
         touch.pos = touch.pos + delta;
@@ -113,6 +116,7 @@ public class UICamera : MonoBehaviour
     // Stand-in only: a tap on go.
     public static void Click(GameObject go)
     {
+        go = Reach(go);
         // A tap after a press on the same object stays where that finger is.
         bool samePlace = CurrentOrNew().last == go;
         MouseOrTouch touch = Begin(go);
@@ -123,6 +127,18 @@ public class UICamera : MonoBehaviour
         touch.delta = Vector2.zero;
         lastTouchPosition = touch.pos;
         Notify(go, "OnClick", null);
+    }
+
+    // go when NGUI's touch ray can hit it (active, with an enabled collider of its own), else nothing.
+    private static GameObject Reach(GameObject go)
+    {
+        Collider col = go == null ? null : go.GetComponent<Collider>();
+        return col != null && col.enabled && go.activeInHierarchy ? go : null;
+    }
+
+    private static GameObject Pressed(GameObject go)
+    {
+        return go != null && go == CurrentOrNew().pressed ? go : Reach(go);
     }
 
     private static MouseOrTouch CurrentOrNew()

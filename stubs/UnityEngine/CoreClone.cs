@@ -87,56 +87,75 @@ namespace UnityEngine
         }
 
         // Fields of the copied component that point into the original hierarchy point to the copies;
-        // arrays and lists are copied (with their elements remapped) rather than shared.
-        private static void Remap(Component c, Dictionary<object, object> map)
+        // arrays, lists and plain serializable objects (NGUI's EventDelegate) are copied, as Unity's
+        // serialization does, rather than shared.
+        private static void Remap(object c, Dictionary<object, object> map)
         {
-            for (Type t = c.GetType(); t != null && t != typeof(Component); t = t.BaseType)
+            for (Type t = c.GetType(); t != null && t != typeof(Component) && t != typeof(object); t = t.BaseType)
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public
                     | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsInitOnly)
+                    if (f.IsInitOnly && c is Component)
                     {
                         continue;
                     }
                     object value = f.GetValue(c);
-                    if (value == null)
+                    object copy = Copy(value, map);
+                    if (!ReferenceEquals(copy, value))
                     {
-                        continue;
-                    }
-                    object mapped;
-                    if (map.TryGetValue(value, out mapped))
-                    {
-                        f.SetValue(c, mapped);
-                    }
-                    else if (value is Array)
-                    {
-                        Array arr = (Array)((Array)value).Clone();
-                        if (arr.Rank == 1)
-                        {
-                            for (int i = 0; i < arr.Length; i++)
-                            {
-                                object e = arr.GetValue(i);
-                                if (e != null && map.TryGetValue(e, out mapped))
-                                {
-                                    arr.SetValue(mapped, i);
-                                }
-                            }
-                        }
-                        f.SetValue(c, arr);
-                    }
-                    else if (value.GetType().IsGenericType && value.GetType().GetGenericTypeDefinition() == typeof(List<>))
-                    {
-                        IList list = (IList)Activator.CreateInstance(value.GetType());
-                        foreach (object e in (IList)value)
-                        {
-                            list.Add(e != null && map.TryGetValue(e, out mapped) ? mapped : e);
-                        }
-                        f.SetValue(c, list);
+                        f.SetValue(c, copy);
                     }
                 }
             }
         }
+
+        private static object Copy(object value, Dictionary<object, object> map)
+        {
+            object mapped;
+            if (value == null)
+            {
+                return null;
+            }
+            if (map.TryGetValue(value, out mapped))
+            {
+                return mapped;
+            }
+            Type type = value.GetType();
+            if (value is Array)
+            {
+                Array arr = (Array)((Array)value).Clone();
+                if (arr.Rank == 1)
+                {
+                    for (int i = 0; i < arr.Length; i++)
+                    {
+                        arr.SetValue(Copy(arr.GetValue(i), map), i);
+                    }
+                }
+                return arr;
+            }
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+            {
+                IList list = (IList)Activator.CreateInstance(type);
+                foreach (object e in (IList)value)
+                {
+                    list.Add(Copy(e, map));
+                }
+                return list;
+            }
+            if (type.IsClass && type.IsSerializable && !(value is Object) && !(value is Delegate)
+                && (type.Namespace == null || !type.Namespace.StartsWith("System")))
+            {
+                object plain = s_MemberwiseClone.Invoke(value, null);
+                map[value] = plain;
+                Remap(plain, map);
+                return plain;
+            }
+            return value;
+        }
+
+        private static readonly MethodInfo s_MemberwiseClone =
+            typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
 
         private sealed class ReferenceComparer : IEqualityComparer<object>
         {

@@ -227,6 +227,7 @@ namespace UnityEngine
 
     public sealed class Mesh : Object
     {
+        public Bounds bounds { get; set; }
     }
 
     public class Renderer : Component
@@ -302,8 +303,12 @@ namespace UnityEngine
 
     public class SkinnedMeshRenderer : Renderer
     {
+        public Mesh sharedMesh { get; set; }
+
+        // The current pose is the rest pose here (no skinning): the baked mesh gets the shared mesh's bounds.
         public void BakeMesh(Mesh mesh)
         {
+            mesh.bounds = sharedMesh == null ? default(Bounds) : sharedMesh.bounds;
         }
     }
 
@@ -318,7 +323,8 @@ namespace UnityEngine
         public int sortingOrder { get; set; }
     }
 
-    // Plays until stopped (no particle art, so no duration of its own).
+    // Plays until stopped (no particle art, so no duration of its own); comes with its renderer, as in Unity.
+    [RequireComponent(typeof(ParticleSystemRenderer))]
     public sealed class ParticleSystem : Component
     {
         private bool m_Playing;
@@ -363,6 +369,10 @@ namespace UnityEngine
             }
             m_Playing = false;
         }
+    }
+
+    public sealed class ParticleSystemRenderer : Renderer
+    {
     }
 
     public class ParticleEmitter : Component
