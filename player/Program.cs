@@ -1,7 +1,8 @@
 // The start: does Unity's part for the game's scripts. It registers each scene by the name the scripts
-// load, as the components src expects on the scene's "PBase" object (plus the GameUtils object that
-// PrefabSingleton finds), loads the start scene and runs the engine stand-in's frame loop. The scene
-// content (objects found by name, prefabs, art) is not in the repo.
+// load, as the components src expects on the scene's "PBase" object (the page, PBase's subclass, and its
+// helpers; the loading screens' components on an object named after their scene), plus the GameUtils
+// object that PrefabSingleton finds, loads the start scene and runs the engine stand-in's frame loop. The
+// scene content (objects found by name, prefabs, art) is not in the repo.
 using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -40,6 +41,7 @@ public static class Program
         Scene("P001", pbase =>
         {
             pbase.AddComponent<RandomIdleController>();
+            pbase.AddComponent<P001TrayContorller>();
             pbase.AddComponent<P001Scene>();
         });
         Scene("P002", pbase => pbase.AddComponent<P002Scene>());
@@ -51,20 +53,22 @@ public static class Program
         });
         Scene("P005", pbase => pbase.AddComponent<P005Scene>());
         Scene("Photo", pbase => pbase.AddComponent<PhotoScene>());
-        Scene("LoadingScene", pbase =>
+        // No page here: LoadingScene outlives the load (DontDestroyOnLoad), so its object must not be
+        // the one the next scene finds as "PBase".
+        Scene("LoadingScene", loading =>
         {
-            pbase.AddComponent<LoadingFade01>();
-            pbase.AddComponent<LoadingScene>();
-        });
-        Scene("LoadingBlankScene", pbase => pbase.AddComponent<LoadingBlankScene>());
+            loading.AddComponent<LoadingFade01>();
+            loading.AddComponent<LoadingScene>();
+        }, "LoadingScene");
+        Scene("LoadingBlankScene", blank => blank.AddComponent<LoadingBlankScene>(), "LoadingBlankScene");
     }
 
-    private static void Scene(string name, Action<GameObject> addComponents)
+    private static void Scene(string name, Action<GameObject> addComponents, string objectName = "PBase")
     {
         Host.RegisterScene(name, () =>
         {
             new GameObject { name = "GameUtils" }.AddComponent<GameUtils>();
-            addComponents(new GameObject { name = "PBase" });
+            addComponents(new GameObject { name = objectName });
         });
     }
 }

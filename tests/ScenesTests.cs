@@ -9,16 +9,19 @@ public class ScenesTests
     private static readonly FieldInfo NextScene = typeof(LoadingScene).GetField("sNextScene", BindingFlags.NonPublic | BindingFlags.Static);
     private static readonly FieldInfo CurScene = typeof(LoadingScene).GetField("sCurScene", BindingFlags.NonPublic | BindingFlags.Static);
 
-    // Job 2 with the player's scenes: the loading screen opens over the current scene; it stops there
-    // because LoadingScene.Awake needs its dogs (dogRoot) and LoadingFade01 its "Widget" (scene content).
+    // Job 2 with the player's scenes: the loading screen opens over the current scene and ignores a second call;
+    // with its content in place (its dogs, the fade's "Widget", "ReviewVersion") it goes on to the target,
+    // whose "PBase" is the target's page while the loading screen still lives.
     [Fact]
-    public void GotoSceneOpensTheLoadingScreenOverTheCurrentSceneAndIgnoresCallsWhileLoading()
+    public void GotoSceneGoesThroughTheLoadingScreenToTheTargetsPageAndIgnoresCallsWhileLoading()
     {
         World.Fresh();
         LoadingScene.IsLoading = false;
         try
         {
             Program.Run("P006", 3);
+            System.Action player = Host.SceneBuilder("LoadingScene");
+            Host.RegisterScene("LoadingScene", () => { player(); LoadingContent(GameObject.Find("LoadingScene")); });
             LoadingScene.GotoScene("P002");
             LoadingScene.GotoScene("P003");
             Host.RunFrames(3);
@@ -27,11 +30,31 @@ public class ScenesTests
             Assert.NotNull(Object.FindObjectOfType<LoadingScene>());
             Assert.True(LoadingScene.IsLoading);
             Assert.Equal("P002", NextScene.GetValue(null));
+            for (int i = 0; i < 600 && Host.ActiveScene != "P002"; i++) Host.Step();
+            Assert.Equal("P002", Host.ActiveScene);
+            Assert.NotNull(Object.FindObjectOfType<LoadingScene>());
+            Assert.IsType<P002Scene>(GameObject.Find("PBase").GetComponent<PBase>());
+            Host.RunFrames(60);
+            Assert.False(LoadingScene.IsLoading);
+            Assert.Null(Object.FindObjectOfType<LoadingScene>());
         }
         finally
         {
             LoadingScene.IsLoading = false;
         }
+    }
+
+    // The loading scene's content: a dog under dogRoot with its eyelashes, the fade's widget, the review sign.
+    private static void LoadingContent(GameObject loading)
+    {
+        GameObject dogs = new GameObject { name = "dogs" };
+        GameObject dog = new GameObject { name = "dog" };
+        dog.transform.SetParent(dogs.transform, false);
+        World.Add<MeshRenderer>("Eyelash_l", dog);
+        World.Add<MeshRenderer>("Eyelash_r", dog);
+        loading.GetComponent<LoadingScene>().dogRoot = dogs;
+        World.Add<UIWidget>("Widget", loading);
+        new GameObject { name = "ReviewVersion" };
     }
 
     // Issue 5: a page loaded by the start runs PBase's hooks through to OnLoaded, where PMiniGame stores the page.

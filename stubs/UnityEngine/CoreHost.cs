@@ -461,7 +461,8 @@ namespace UnityEngine
             return scenes.ContainsKey(name);
         }
 
-        internal static Action SceneBuilder(string name)
+        // Stand-in only: what RegisterScene holds for name.
+        public static Action SceneBuilder(string name)
         {
             return scenes[name];
         }
