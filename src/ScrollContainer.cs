@@ -485,8 +485,12 @@ public class ScrollContainer : MonoBehaviour
                 }
                 else if (GetScrollItemLockState(items[i]) && enableAll)
                 {
+                    // New only on the refresh that unlocks it, so the badge stays cleared once used.
+                    if (items[i].CurState == ScrollItem.State.Locked || items[i].CurState == ScrollItem.State.GetFree)
+                    {
+                        SetIsNewSign(items[i].Template.key, true);
+                    }
                     items[i].CurState = ScrollItem.State.Normal;
-                    SetIsNewSign(items[i].Template.key, true);
                 }
 
                 bool purchasedByCoin = Singleton<GameProgressData>.Instance.IsPurchaseByCoin(items[i].Template.key);

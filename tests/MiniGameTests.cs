@@ -379,4 +379,27 @@ public class MiniGameTests
         sel = string.Empty; list.ResetItemState(t.Type);
         Assert.Equal(ScrollItem.State.Normal, item.CurState);
     }
+
+    [Fact]
+    public void AnItemUnlockedByABoughtPackIsNewOnceAndStaysClearedAfterUse()
+    {
+        World.Fresh();
+        Singleton<GameProgressData>.Instance.clothdata = new Game_ClothData_List();
+        ScrollItemTemplate t = ScrollItemTemplate.Dic().Values.First(x => x.IsLocked && x.CanGetFree && x.Costed == 0);
+        string other = ScrollItemTemplate.Dic().Values.First(x => x.Type == t.Type && x.key != t.key).key;
+        ScrollItem item = Inactive<ScrollItem>(t.key);
+        item.Template = t; item.key = t.key; item.mIcon = Inactive<UISprite>("Icon");
+        Lists list = Inactive<Lists>("Scroll");
+        list.Use(t.Type, new List<ScrollItem> { item });
+        string sel = string.Empty;
+        list.OnQueryItem += type => sel;
+        list.ResetItemState(t.Type);
+        WJUtils.StandInSetPurchased(StoreTemplate.Tem(t.LockType).IapId, true);
+        list.ResetItemState(t.Type);
+        Assert.Equal(ScrollItem.State.New, item.CurState);
+        sel = t.key; list.ResetItemState(t.Type);
+        sel = other; list.ResetItemState(t.Type);
+        Assert.Equal(ScrollItem.State.Normal, item.CurState);
+        Assert.False(list.IsNewSign(t.key));
+    }
 }
