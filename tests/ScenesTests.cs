@@ -163,32 +163,31 @@ public class ScenesTests
             NextScene.SetValue(null, next);
         }
     }
-    // Popups: the board with the two children PopupBoxBase reads ("content", "mask"); ShowDialog itself
-    // instantiates the prefab, which is content.
-    private static T Board<T>() where T : PopupBoxBase
+    // Popups: the prefab ShowDialog instantiates, with the two children PopupBoxBase reads ("content", "mask")
+    // and the board's buttons, whose clicks target the prefab's own board, as the prefab holds them.
+    private static GameObject Board<T>(string path, params string[] buttons) where T : PopupBoxBase
     {
-        GameObject go = new GameObject { name = "board" };
-        World.Add<UIWidget>("content", go);
-        World.Add<UISprite>("mask", go);
-        return go.AddComponent<T>();
+        GameObject prefab = Resources.Load<GameObject>(path);
+        World.Add<UIWidget>("content", prefab);
+        World.Add<UISprite>("mask", prefab);
+        T board = prefab.AddComponent<T>();
+        foreach (string button in buttons)
+        {
+            World.Add<UIButton>(button, prefab).onClick.Add(new EventDelegate(board, "OnButtonClick"));
+        }
+        return prefab;
     }
 
-    private static void Click(PopupBoxBase board, string button)
+    private static T Click<T>(string button) where T : PopupBoxBase
     {
-        UIButton b = World.Add<UIButton>(button, board.gameObject);
-        b.onClick.Add(new EventDelegate(board, "OnButtonClick"));
-        UICamera.Click(b.gameObject);
-    }
-
-    private class Prompt : PromptBoard
-    {
-        public void Set(string k, ED_Void cb) { key = k; callBack = cb; }
+        T shown = Object.FindObjectOfType<T>();
+        UICamera.Click(shown.transform.Find(button).gameObject);
+        return shown;
     }
 
     private class Warning : WarmingBoard
     {
         public static bool Open { get { return isShow; } set { isShow = value; } }
-        public void Set(ED_Void cb) { callBack = cb; }
     }
 
     // Job 23: the leave-game prompt runs the caller's callback on Yes only, after the board hides.
@@ -199,13 +198,12 @@ public class ScenesTests
     public void LeaveGamePromptRunsTheCallbackOnYesOnly(string button, bool runs)
     {
         World.Fresh();
-        Prompt board = Board<Prompt>();
-        World.Add<UILabel>("tips_up", board.transform.Find("content").gameObject).gameObject.AddComponent<LabelAdapter>();
+        GameObject prefab = Board<PromptBoard>("UI/Base/Prefabs/promptboard", "Buttonyes", "Buttonno", "ButtonClose");
+        World.Add<UILabel>("tips_up", prefab.transform.Find("content").gameObject).gameObject.AddComponent<LabelAdapter>();
         bool ran = false;
-        board.Show(null, PopupBoxBase.PopupMode.ScaleOutbackWithAlpha);
-        board.Set("home_001", () => ran = true);
+        PromptBoard.ShowDialog("home_001", () => ran = true);
         Host.RunFrames(30);
-        Click(board, button);
+        PromptBoard board = Click<PromptBoard>(button);
         Assert.False(ran);
         Host.RunFrames(30);
         Assert.Equal(runs, ran);
@@ -220,11 +218,11 @@ public class ScenesTests
         Warning.Open = true;
         WarmingBoard.ShowDialog(() => ran++);
         Assert.Equal(1, ran);
-        Warning board = Board<Warning>();
-        board.Show(null, PopupBoxBase.PopupMode.ScaleOutbackWithAlpha);
-        board.Set(() => ran++);
+        Warning.Open = false;
+        Board<WarmingBoard>("UI/Base/Prefabs/warmingboard", "ButtonClose");
+        WarmingBoard.ShowDialog(() => ran++);
         Host.RunFrames(30);
-        Click(board, "ButtonClose");
+        Click<WarmingBoard>("ButtonClose");
         Host.RunFrames(30);
         Assert.Equal(2, ran);
         Assert.False(Warning.Open);
