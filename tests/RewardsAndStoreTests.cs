@@ -332,12 +332,27 @@ public class RewardsAndStoreTests
 
     // ---- job 21: daily sign-in ----
 
-    class SignIn : SignInManager
+    // The sign-in screen as its prefab holds it: seven days under "DaysBack" (a button with its collider, the
+    // Lock/UnLock faces with their labels and icons), the title; the coin box and the game menu beside it.
+    static void SignInScreen()
     {
-        public void Prepare()
+        GameObject prefab = Resources.Load<GameObject>("UI/Game/Prefabs/P009/SignIn");
+        foreach (string n in new[] { "SignInScene", "CH_04", "TextLab_infor", "End" }) Kid(prefab, n);
+        Kid<TweenScale>(prefab, "TextLab_title");
+        GameObject days = Kid(prefab, "DaysBack");
+        for (int d = 1; d <= 7; d++)
         {
-            mSignInRewardList = GetSignInRewardList();
+            GameObject day = Kid<UIButton>(days, "Day0" + d).gameObject;
+            Kid<UILabel>(day, "tex_number");
+            Kid<UISprite>(day, "mark_got");
+            foreach (string face in new[] { "Lock", "UnLock" })
+            {
+                GameObject f = Kid(day, face);
+                Kid<UILabel>(f, "tex_count"); Kid<UILabel>(f, "tex_count_2"); Kid<UISprite>(f, "Icon"); Kid<UISprite>(f, "Icon_got");
+            }
         }
+        GameObject coins = Resources.Load<GameObject>("UI/Prefabs/CoinsBox");
+        Kid<UILabel>(coins, "coinsLab").text = "0"; Kid<UISprite>(coins, "coinsIcon"); Kid<UIButton>(coins, "coinsBtn"); Kid(coins, "back");
     }
 
     static string Day(DateTime d)
@@ -352,15 +367,15 @@ public class RewardsAndStoreTests
     {
         Fresh();
         PopupPrefab("UI/Game/Prefabs/P009/SignInDialog");
+        SignInScreen();
+        GameObject menu = Kid(Kid(null, "UI Root"), "PopupMenu");
         Data.SetSignInTime(Day(DateTime.Today.AddDays(-1)));
         Data.SetSignedInTimes(day - 1);
-        Assert.NotNull(SignInManager.ShowSign());
-        SignIn sign = Off<SignIn>("SignIn");
-        sign.Prepare();
-        UIButton button = Kid<UIButton>(null, "Day0" + day);
-        button.onClick.Add(new EventDelegate(sign, "OnClickSignInItem"));
+        SignInManager sign = SignInManager.ShowSign();
+        Host.RunFrames(60);   // the days scale in one after another; then today's can be claimed
+        Assert.False(menu.activeSelf);
 
-        UICamera.Click(button.gameObject);
+        UICamera.Click(sign.transform.Find("DaysBack/Day0" + day).gameObject);
 
         Assert.Equal(reward, Data.GetCoins());
         Assert.Equal(day, Data.GetSignedInTimes());
