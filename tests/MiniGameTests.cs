@@ -6,8 +6,8 @@ using Xunit;
 
 /// <summary>
 /// P001-P004 rules: progress, finish bookkeeping, saved keys, diamonds, item states, wish bubbles. The scene
-/// classes sit on "PBase" without their scene-building hooks (no scene content here); each test hands a
-/// method the few objects it reads.
+/// classes sit on "PBase" without their scene-building hooks (no scene content here); each test hands the
+/// game the few objects it reads, and the job tests play the touches on them as NGUI delivers them.
 /// </summary>
 public class MiniGameTests
 {
@@ -17,8 +17,19 @@ public class MiniGameTests
         protected override void SuperAwake() { }
         protected override void SuperStart() { }
         protected override void OnLoaded() { }
-        public void Use(HeartProgressBar bar) { mHeartProgressBar = bar; mUsedScrollItemNameList = new List<string>(); }
-        public void Finish(GameObject dog, GameObject root) { mDog = dog.GetComponent<P001Dog>(); Art_Root = root; UI_Root = root; GameFinish(); }
+        // What Init leaves behind once the dog is made: the roots, the tray controller told the dog, the heart bar.
+        public void Use(P001Dog dog, HeartProgressBar bar)
+        {
+            Art_Root = GameObject.Find("Art");
+            UI_Root = GameObject.Find("UI Root");
+            mDog = dog;
+            p001TrayContorller = GetComponent<P001TrayContorller>();
+            p001TrayContorller.SetDog(dog);
+            mHeartProgressBar = bar;
+            mUsedScrollItemNameList = new List<string>();
+        }
+        public void Begin() { StartGame(); }
+        public void Finish() { GameFinish(); }
     }
     public class Dress : P002Scene
     {
@@ -28,7 +39,15 @@ public class MiniGameTests
         protected override void SuperDestroy() { }
         public void Use(HeartProgressBar bar) { mHeartProgressBar = bar; mUsedScrollItemNameList = new List<string>(); }
         public void Use(P002Dog dog) { mDog = dog; }
-        public void Pick(string key) { CheckGameFinish(key); }
+        // As InitDog and InitDressScroll leave the scene: the dog's animator entity, the list's drag events handled here, no wish pending.
+        public void Open(ScrollContainer list, AnimatorEntity poses)
+        {
+            m_DressUpScrollContainer = list;
+            list.OnItemDragMove += OnDragMovingItem;
+            list.OnItemMoveEnd += OnDragMoveEnd;
+            mAnimatorEntity = poses;
+            mCurrentBubbleIconKey = "";
+        }
         public void Save() { SaveDressUp(); }
     }
     public class MakeUp : P003Scene
@@ -36,9 +55,24 @@ public class MiniGameTests
         protected override void SuperAwake() { }
         protected override void SuperStart() { }
         protected override void OnLoaded() { }
-        public void Use(HeartProgressBar bar, UIButton next) { mHeartProgressBar = bar; mNextButton = next; mUsedScrollItemNameList = new List<string>(); }
-        public void Pick(string key) { CheckGameFinish(key); }
-        public void EnterPowder() { isEnteredPowder = true; }
+        // What Init, InitDog and the list's first show leave for the brush: its drag handlers, the face-part
+        // colliders baked, no wish bubble showing.
+        public void Use(HeartProgressBar bar, UIButton next, P003Dog dog, GameObject brushRoot)
+        {
+            mHeartProgressBar = bar; mNextButton = next; mUsedScrollItemNameList = new List<string>();
+            mDog = dog; mBodyAnimatorCustom = dog.gameObject.AddComponent<CustomAnimator>(); mEyeAnimatorCustom = dog.gameObject.AddComponent<CustomAnimator>();
+            mBrushRoot = brushRoot; mBrush = brushRoot.FindGameObjectByName("Brush"); brushFinger = brushRoot.FindGameObjectByName("finger");
+            DragObject drag = mBrush.AddComponent<DragObject>();
+            drag.OnTouchBegin += OnBrushBegin; drag.OnMoving += OnBrushMoving; drag.OnTouchEnd += OnBrushEnd; drag.OnGoBack += OnBrushReturn;
+            mCurrentBubbleIconKey = string.Empty;
+            RefreshRoleMeshCollider();
+        }
+        public void Choose(ScrollItem item) { OnItemSelectedSolver(item); }
+    }
+    public class FaceDog : P003Dog
+    {
+        protected override void SuperAwake() { }
+        protected override void SuperStart() { InitMakeUp(); }
     }
     public class Nails : P004Scenes
     {
@@ -46,16 +80,33 @@ public class MiniGameTests
         protected override void SuperStart() { }
         protected override void OnLoaded() { }
         public void Use(HeartProgressBar bar) { mHeartProgressBar = bar; mUsedScrollItemNameList = new List<string>(); }
+        // As Init and BeginNail leave them: the list (whose relay, ScrollContainer.cs:312-328, hands a tile's
+        // drag-out and moves to these handlers), no wished item, the two paws HandAnimatorPlay nods.
+        public void Use(ScrollItem tile, GameObject leftPaw, GameObject rightPaw)
+        {
+            m_ScrollContainer = Inactive<ScrollContainer>("P004ScrollContainer");
+            mCurItemDic = new Dictionary<string, string>();
+            mCurrentBubbleIconKey = string.Empty;
+            handObject01 = leftPaw;
+            handObject02 = rightPaw;
+            tile.OnDragOut += OnDragOutItem;
+            tile.OnMoving += OnMovingItem;
+        }
         public void Finish() { GameFinish(); }
         public void UseHands(GameObject left, GameObject right) { diamondRoot01 = left; diamondRoot02 = right; InitDiamondDic(); }
         public void Tap(ScrollItem diamond) { GetDiamondDate(diamond); }
     }
     public class SpaDog : P001Dog
     {
-        public void Use(CustomAnimator animator) { mCustomAnimator = animator; }
+        protected override void SuperAwake() { }
+        protected override void SuperStart() { }
+        // The part of Init the bath reads: the animator, and the branches on the dog's slots (with the skin collider).
+        public void Use(CustomAnimator animator, string key) { mCustomAnimator = animator; dogKey = key; LoadDogBranch(); }
     }
     public class DressedDog : P002Dog
     {
+        protected override void SuperAwake() { }
+        protected override void SuperStart() { }
         public void Wear(Dog.E_DressUpType type, string key) { mCurrentDresses[type] = key; mCurrentDressGos[type] = null; }
     }
     public class Tray : P001TrayContorller
@@ -68,6 +119,12 @@ public class MiniGameTests
         public void Use(string lockType, GameObject bubble) { mBubble = bubble; mBubbleIcon = bubble.AddComponent<UISprite>(); mBubbleTweenScale = bubble.AddComponent<TweenScale>(); InitBubbleIcon(lockType); }
         public BubbleItemState StateOf(string key) { return BubbleState(key); }
     }
+    // P002DogAI as InitDog adds it, without the tip bubble and touch (art).
+    public class DressUpAI : P002DogAI
+    {
+        protected override void SuperAwake() { }
+        protected override void SuperStart() { }
+    }
     public class Lists : ScrollContainer
     {
         public void Use(string type, List<ScrollItem> items) { mLocationScrollItems = new Dictionary<string, List<ScrollItem>> { { type, items } }; }
@@ -75,12 +132,74 @@ public class MiniGameTests
 
     static GameObject Obj(string name) { return new GameObject { name = name }; }
 
+    // The chain of objects named path under parent; the last.
+    static GameObject Under(GameObject parent, params string[] path)
+    {
+        foreach (string name in path)
+        {
+            GameObject child = Obj(name);
+            child.transform.SetParent(parent.transform, false);
+            parent = child;
+        }
+        return parent;
+    }
+
+    // The main camera, 10 units before the scene.
+    static Camera MainCamera()
+    {
+        Camera cam = World.Add<Camera>("Main Camera");
+        cam.tag = "MainCamera";
+        cam.transform.position = new Vector3(0, 0, -10);
+        return cam;
+    }
+
+    // NGUI's root, scaled as NGUI scales it: a unit a screen pixel.
+    static GameObject UiRoot()
+    {
+        GameObject ui = World.Add<UIRoot>("UI Root").gameObject;
+        ui.transform.localScale = Vector3.one * (10f / Screen.height);
+        return ui;
+    }
+
+    // A page of the item list (a scroll view on its own panel) inside the panel a dragged icon moves to.
+    static GameObject ListPage(string name)
+    {
+        GameObject page = World.Add<UIPanel>(name, World.Add<UIPanel>("ItemsBoxs", UiRoot()).gameObject).gameObject;
+        page.AddComponent<UIScrollView>();
+        return page;
+    }
+
+    // A tile of the list as its prefab holds it: its badges, the selection effect, the icon the finger drags.
+    static ScrollItem Tile(string key, GameObject page)
+    {
+        GameObject tile = Under(page, key);
+        foreach (string badge in new[] { "New", "Lock", "GetFree", "Selected", "Level", "Cost" }) World.Add<UISprite>(badge, tile);
+        World.Add<UILabel>("LevelLab", tile);
+        World.Add<UILabel>("CostLab", tile);
+        World.Add<ParticleSystem>("general_Iconcho", tile.transform.Find("Selected").gameObject);
+        UISprite icon = World.Add<UISprite>("Icon", tile);
+        icon.gameObject.AddComponent<UIDragScrollView>().scrollView = page.GetComponent<UIScrollView>();
+        icon.gameObject.AddComponent<DragObject>();
+        ScrollItem item = tile.AddComponent<ScrollItem>();
+        item.Template = ScrollItemTemplate.Tem(key);
+        item.key = key;
+        return item;
+    }
+
+    // An item of a list that is not shown.
+    static ScrollItem Item(string key)
+    {
+        ScrollItem item = Inactive<ScrollItem>(key);
+        item.Template = ScrollItemTemplate.Tem(key); item.key = key; item.mIcon = Inactive<UISprite>("Icon");
+        return item;
+    }
+
     static T Host<T>() where T : PMiniGame { return World.Add<T>("PBase"); }
 
     static HeartProgressBar Bar()
     {
         GameObject go = Obj("HeartProgressBar");
-        go.AddComponent<UIProgressBar>();
+        go.AddComponent<UIProgressBar>().foregroundWidget = World.Add<UISprite>("Foreground", go);
         return go.AddComponent<HeartProgressBar>();
     }
 
@@ -95,50 +214,124 @@ public class MiniGameTests
 
     // ---- job 10: P001 bath ----
     [Fact]
-    public void BathCountsEachToolOnceAndFinishMarksTheSpaDoneWithCoins()
+    public void BrushingOffEveryBranchRaisesTheHeartBarAndFinishMarksTheSpaDoneWithCoins()
     {
         World.Fresh();
         GameProgressData.CleanSpaState();
-        Bath game = Host<Bath>();
-        HeartProgressBar bar = Bar();
-        game.Use(bar);
-        // Trays 1-5 add 0.1 each, the oil plane 0.1 and the perfume (tray 6) 0.4, as P001TrayContorller calls it.
-        foreach (string tool in new[] { "Brush", "Brush", "Soap", "Shower", "Dryer", "Oilbottle" })
+        P001TrayContorller.bubbleShowIndex = 0;
+        // Scene content: the camera, the UI root at NGUI's scale (a unit a pixel), the objects the bath looks up by name.
+        MainCamera();
+        GameObject ui = UiRoot(), art = Obj("Art");
+        UIAnchor left = World.Add<UIAnchor>("Screen_BottomLeft", ui); left.side = UIAnchor.Side.BottomLeft;
+        GameObject tray = Under(left.gameObject, "TrayContainer_01");
+        GameObject brush = World.Add<ParticleSystem>("P001_PR_Brush_01", Under(tray, "ControlRoot")).gameObject;
+        brush.AddComponent<TweenRotation>(); Under(brush, "Collision"); Under(tray, "BgRoot", "finger");
+        GameObject bubble = Under(ui, "BubblePanel", "Bubble");
+        bubble.AddComponent<TweenScale>(); World.Add<UISprite>("Icon", bubble); bubble.transform.parent.gameObject.AddComponent<P001WantBubble>();
+        World.Add<DragObject>("DragOil", ui);
+        World.Add<NGUIEventDelegate>("collider", art).gameObject.AddComponent<BoxCollider>();
+        World.Add<MeshRenderer>("P001_PR_Oil_1", art); World.Add<MeshRenderer>("P001_PR_Oil_2", art);
+        GameObject oilPoint = Under(art, "oilPoint"); Under(oilPoint, "01"); Under(oilPoint, "02");
+        // Dog 2 (a 1002): skin, dirt, oil slot and six branch slots in a row right of the brush, a unit (76.8 px) apart.
+        GameObject dog = Under(art, "2");
+        World.Add<SkinnedMeshRenderer>("Skin", dog); Under(dog, "P001_PR_Dirty"); Under(dog, "location_PR_Oil");
+        for (int i = 1; i <= 6; i++) Under(dog, "location_Branch_0" + i).transform.position = new Vector3(i, 0, 0);
+        foreach (int n in new[] { 7, 8, 9, 10 }) // a 1002's branch prefabs: a collider, tagged "branch"
         {
-            game.CheckGameFinish(tool, 0.1f);
+            GameObject prefab = Resources.Load<GameObject>("Entities/Items/Prefab/P001_PR_Branch_" + n.ToString("00"));
+            prefab.AddComponent<BoxCollider>(); prefab.tag = "branch";
         }
-        Assert.Equal(0.5f, Settle(bar), 3);
-        game.CheckGameFinish("DragOil", 0.1f);
-        game.CheckGameFinish("Perfume", 0.4f);
-        Assert.Equal(1f, Settle(bar), 3);
+        SpaDog spa = dog.AddComponent<SpaDog>();
+        spa.Use(dog.AddComponent<CustomAnimator>(), "1002");
+        tray.AddComponent<TrayContainer>().mTargetFingerPosObj = dog;
+        Bath game = Host<Bath>();
+        game.gameObject.AddComponent<P001TrayContorller>();
+        HeartProgressBar bar = Bar();
+        game.Use(spa, bar);
 
-        GameObject dog = Obj("2");
-        dog.SetActive(false);
-        dog.AddComponent<SpaDog>().Use(dog.AddComponent<CustomAnimator>());
-        Obj("location_PR_Oil").transform.SetParent(dog.transform, false);
+        game.Begin();
+        UnityEngine.Host.RunFrames(30, 0.05f); // the brush tray slides in
+        UICamera.Press(brush, true);
+        // Each stroke casts the ray where the brush is, then moves it a unit right: the first misses, five brush off a branch.
+        for (int stroke = 0; stroke < 6; stroke++)
+        {
+            UICamera.Drag(brush, new Vector2(76.8f, 0));
+            UnityEngine.Host.RunFrames(4, 0.05f);
+        }
+        Assert.Equal(1, P001Dog.branchRootList.Count(t => t.childCount > 0));
+        Assert.Equal(0f, Settle(bar), 3);
+        UICamera.Drag(brush, new Vector2(76.8f, 0)); // the last branch: the game lets go of the brush and it goes back
+        UICamera.Press(brush, false);
+        Assert.Equal(0.1f, Settle(bar), 3);
+        Assert.True(tray == null && !P001TrayContorller.CanNext); // the brush tray has left, the next step waits for its tool
+
         game.nextButton = Obj("next");
         game.nextButton.SetActive(false);
-        game.Finish(dog, Obj("Art"));
+        game.Finish();
         Assert.True(GameProgressData.SpaFinish && GameProgressData.spaHaveCoin);
         Assert.True(game.nextButton.activeSelf);
         Assert.Equal(1, GameProgressData.Instance.GetAchievementItemCount("Achievement_05"));
         GameProgressData.CleanSpaState();
+        P001TrayContorller.bubbleShowIndex = 0;
     }
 
     // ---- job 11: P002 dress-up ----
+
+    // A tile whose drag is relayed to the list as ScrollContainer.SetItemList relays the tiles it builds; the
+    // item's model (art) has a renderer.
+    static ScrollItem DressTile(string key, GameObject page, ScrollContainer list)
+    {
+        ScrollItem item = Tile(key, page);
+        item.OnMoving += (it, at) => list.OnItemDragMove(it, at);
+        item.OnMoveEnd += (it, at) => list.OnItemMoveEnd(it, at);
+        Resources.Load<GameObject>("Entities/DressUp/Prefab/" + DressupTemplate.Tem(key).ResName).AddComponent<MeshRenderer>();
+        return item;
+    }
+
+    // A finger pulls the item's icon out of the list, carries it to screen point `to` and lets go there. Each move
+    // after the pull-out reports where the icon is, which follows the finger by a 0.15 s tween.
+    static void Drop(ScrollItem item, Vector2 to)
+    {
+        GameObject icon = item.mIcon.gameObject;
+        UICamera.Press(icon, true);
+        UICamera.Drag(icon, new Vector2(0, 40));
+        UICamera.Drag(icon, to - UICamera.currentTouch.pos);
+        UnityEngine.Host.RunFrames(10, 0.05f);
+        UICamera.Drag(icon, Vector2.one);
+        UICamera.Press(icon, false);
+    }
+
     [Fact]
-    public void DressUpFillsTheBarAtTheSixthDistinctItem()
+    public void DressUpCountsEachItemDroppedOnTheDogAndFillsTheBarAtTheSixth()
     {
         World.Fresh();
         Dress game = Host<Dress>();
         HeartProgressBar bar = Bar();
         game.Use(bar);
-        foreach (string key in new[] { "Hat_02", "Hat_02", "Glass_02", "Collar_02", "Shoes_02", "Clothes_02" })
-        {
-            game.Pick(key);
-        }
+        MainCamera();
+        // The dog at the origin, before the list; its hat slot empty, as InitDresses leaves it with nothing saved.
+        DressedDog dog = World.Add<DressedDog>("1");
+        dog.Wear(Dog.E_DressUpType.Hat, "");
+        dog.gameObject.AddComponent<BoxCollider>().size = Vector3.one * 2;
+        dog.gameObject.AddComponent<DressUpAI>();
+        dog.gameObject.AddComponent<Animator>();
+        game.Use(dog);
+        Lists list = Inactive<Lists>("DressUpScrollContainer");
+        game.Open(list, dog.gameObject.AddComponent<AnimatorEntity>());
+        GameObject page = ListPage("HatBox");
+        page.transform.localPosition = new Vector3(0, -300, 0);
+        ScrollItem[] hats = Enumerable.Range(2, 6).Select(n => DressTile("Hat_0" + n, page, list)).ToArray();
+        Vector2 onDog = Camera.main.WorldToScreenPoint(dog.transform.position), offDog = onDog + new Vector2(300, 0);
+
+        Drop(hats[0], offDog);
+        Assert.Equal(0f, Settle(bar), 3);
+        Assert.Equal("", dog.QueryDress(Dog.E_DressUpType.Hat));
+        Drop(hats[0], onDog);
+        Assert.Equal(0.17f, Settle(bar), 3);
+        Assert.Equal("Hat_02", dog.QueryDress(Dog.E_DressUpType.Hat));
+        for (int i = 1; i < 5; i++) Drop(hats[i], onDog);
         Assert.Equal(0.85f, Settle(bar), 3);
-        game.Pick("Hat_03");
+        Drop(hats[5], onDog);
         Assert.Equal(1f, Settle(bar), 3);
     }
 
@@ -166,28 +359,75 @@ public class MiniGameTests
     }
 
     // ---- job 12: P003 make-up ----
+    // The dog as its prefab has it: the face bones and the seven make-up planes (skinned mesh, mesh collider,
+    // canvas), all a unit square round the dog's origin.
+    static P003Dog MadeUpDog()
+    {
+        GameObject dog = Obj("1");
+        dog.AddComponent<BoxCollider>();
+        foreach (string bone in new[] { "Eye_l_01", "Eye_r_01", "Bip01_Head" }) Obj(bone).transform.SetParent(dog.transform, false);
+        foreach (string part in new[] { "Eyeshadow_r", "Eyeshadow_l", "Eyelash_r", "Eyelash_l", "Blusher_r", "Blusher_l", "Facepaint" })
+        {
+            GameObject go = Obj(part);
+            go.transform.SetParent(dog.transform, false);
+            SkinnedMeshRenderer skin = go.AddComponent<SkinnedMeshRenderer>();
+            skin.sharedMesh = new Mesh { bounds = new Bounds(Vector3.zero, new Vector3(1, 1, 0)) };
+            skin.sharedMaterial = new Material(Shader.Find("Standard")) { mainTexture = new Texture2D(256, 256) };
+            go.AddComponent<MeshCollider>();
+            go.AddComponent<XMCanvas>();
+        }
+        return dog.AddComponent<FaceDog>();
+    }
+
+    // A finger presses the brush, drags it by move pixels and a little more, and lets go; the brush springs back.
+    static void Stroke(GameObject brush, Vector2 move)
+    {
+        UICamera.Press(brush, true);
+        UICamera.Drag(brush, move);
+        UICamera.Drag(brush, Vector2.one);
+        UICamera.Press(brush, false);
+        UnityEngine.Host.RunFrames(15, 0.05f);
+    }
+
     [Fact]
-    public void MakeUpOffersNextAtFiveItemsAndHoldsTheBarBelowFullUntilPowder()
+    public void MakeUpCountsABrushStrokeOnTheFaceOnlyAndOffersNextOnceTheBarShowsFiveItems()
     {
         World.Fresh();
+        MainCamera();
         MakeUp game = Host<MakeUp>();
         HeartProgressBar bar = Bar();
         UIButton next = Inactive<UIButton>("NextButton");
-        game.Use(bar, next);
-        foreach (string key in new[] { "Eyelash_02", "Eyelash_02", "EyeShadow_02", "FacePaint_02", "Blusher_02" })
+        P003Dog dog = MadeUpDog();
+        GameObject ui = UiRoot();
+        GameObject brushRoot = Under(ui, "BrushRoot");
+        brushRoot.transform.localPosition = new Vector3(300, 0, 0); // the brush rests 300 px right of the face
+        GameObject brush = Under(brushRoot, "Brush");
+        Under(brushRoot, "finger");
+        GameObject tip = Under(brush, "brush_1");
+        tip.AddComponent<UISprite>();
+        tip.AddComponent<TweenPosition>();
+        Under(brush, "collision");
+        Under(brush, "P003_operating").AddComponent<ParticleSystem>();
+        UnityEngine.Host.Step(); // the dog's Start makes its make-up canvases and face boxes (InitMakeUp)
+        game.Use(bar, next, dog, brushRoot);
+
+        game.Choose(Item("Facepaint_02"));
+        Stroke(brush, new Vector2(0, 200)); // over the head, off the face
+        Assert.Equal(0f, Settle(bar), 3);
+        foreach (string key in new[] { "Facepaint_02", "Eyeshadow_03", "Eyelash_04", "Facepaint_05" })
         {
-            game.Pick(key);
+            game.Choose(Item(key));
+            Stroke(brush, new Vector2(-300, 0));
         }
         Assert.Equal(0.6f, Settle(bar), 3);
         Assert.False(next.gameObject.activeSelf);
-        game.Pick("EyeColors_02");
-        Settle(bar);
-        game.Pick("EyeColors_20");
+        foreach (string key in new[] { "Eyeshadow_06", "Facepaint_07", "Eyelash_08" })
+        {
+            game.Choose(Item(key));
+            Stroke(brush, new Vector2(-300, 0));
+        }
         Assert.Equal(0.9f, Settle(bar), 3);
         Assert.True(next.gameObject.activeSelf);
-        game.EnterPowder();
-        game.Pick("Powder");
-        Assert.Equal(1f, Settle(bar), 3);
     }
 
     [Fact]
@@ -209,20 +449,37 @@ public class MiniGameTests
 
     // ---- job 13: P004 nails ----
     [Fact]
-    public void NailsFinishAfterSixDistinctItemsAndMarkTheNailDoneWithCoins()
+    public void ShapeDraggedOntoANailMovesTheBarAMissDoesNotAndFinishMarksTheNailDoneWithCoins()
     {
         World.Fresh();
         GameProgressData.CleanNailState();
         Nails game = Host<Nails>();
         HeartProgressBar bar = Bar();
         game.Use(bar);
-        foreach (string key in new[] { "Shape_02", "Shape_02", "Nail_02", "Texture_02", "Combination_01", "Diamond_01" })
-        {
-            game.CheckGameFinish(key);
-        }
-        Assert.Equal(0.835f, Settle(bar), 3);
-        game.CheckGameFinish("Diamond_02");
-        Assert.Equal(1f, Settle(bar), 3);
+        GameObject gems = Obj("TouchDiamond");   // the gem touch layer, which a drag-out switches off
+        gems.AddComponent<MeshCollider>();
+        gems.AddComponent<NGUIEventDelegate>();
+        gems.AddComponent<TouchDiamond>();
+        MainCamera();
+        // The left paw 2.5 units right of the screen centre (192 px), its first nail (root A_1) wearing shape 2.
+        GameObject left = Obj("CH_DogHands_01"), right = Obj("CH_DogHands_02");
+        left.AddComponent<CustomAnimator>();
+        right.AddComponent<CustomAnimator>();
+        left.transform.position = new Vector3(2.5f, 0f, -5f);
+        Under(left, "A_1", "CH_DogNail", "CH_DogNail_02").AddComponent<MeshCollider>().sharedMesh = new Mesh { bounds = new Bounds(Vector3.zero, Vector3.one) };
+        // The item list at the screen centre.
+        ScrollItem tile = Tile("Shape_02", ListPage("ShapeBox"));
+        game.Use(tile, left, right);
+
+        GameObject icon = tile.mIcon.gameObject;
+        UICamera.Press(icon, true);
+        Move(icon, 0, 20);      // pulls the shape out of the list
+        Move(icon, 96, -20);    // the icon glides to 96 px right, beside the nail
+        Move(icon, 1, 0);       // each move reports where the icon is: beside the nail, the ray misses
+        Assert.Equal(0f, Settle(bar), 3);
+        Move(icon, 95, 0);      // glides to 192 px, onto the nail
+        Move(icon, 1, 0);       // the ray hits CH_DogNail_02 (already shape 2: counted, not rebuilt)
+        Assert.Equal(0.167f, Settle(bar), 3);
 
         game.nextButton = Obj("next");
         game.nextButton.SetActive(false);
@@ -230,6 +487,8 @@ public class MiniGameTests
         Assert.True(GameProgressData.NailFinish && GameProgressData.nailHaveCoin && game.nextButton.activeSelf);
         GameProgressData.CleanNailState();
     }
+
+    static void Move(GameObject finger, float dx, float dy) { UICamera.Drag(finger, new Vector2(dx, dy)); UnityEngine.Host.RunFrames(10, 0.05f); }
 
     [Fact]
     public void TappedDiamondsFillTwentyDistinctSlotsAtTheirTemplatePlaces()
@@ -272,10 +531,7 @@ public class MiniGameTests
         ScrollItemTemplate t = kind.StartsWith("locked")
             ? all.First(x => x.IsLocked && x.CanGetFree == (kind == "lockedVideoUnlocked") && x.Costed == 0)
             : kind.StartsWith("costed") ? all.First(x => x.Costed > 0 && !x.IsLocked) : all.First(x => !x.IsLocked && x.Costed == 0);
-        ScrollItem item = Inactive<ScrollItem>(t.key);
-        item.Template = t;
-        item.key = t.key;
-        item.mIcon = Inactive<UISprite>("Icon");
+        ScrollItem item = Item(t.key);
         Lists list = Inactive<Lists>("Scroll");
         list.Use(t.Type, new List<ScrollItem> { item });
         list.OnQueryItem += type => kind == "selected" ? t.key : string.Empty;
@@ -364,8 +620,7 @@ public class MiniGameTests
         World.Fresh();
         Singleton<GameProgressData>.Instance.clothdata = new Game_ClothData_List();
         ScrollItemTemplate t = ScrollItemTemplate.Dic().Values.First(x => x.IsLocked && x.CanGetFree && x.Costed == 0);
-        ScrollItem item = Inactive<ScrollItem>(t.key);
-        item.Template = t; item.key = t.key; item.mIcon = Inactive<UISprite>("Icon");
+        ScrollItem item = Item(t.key);
         Lists list = Inactive<Lists>("Scroll");
         list.Use(t.Type, new List<ScrollItem> { item });
         string sel = string.Empty;
@@ -387,8 +642,7 @@ public class MiniGameTests
         Singleton<GameProgressData>.Instance.clothdata = new Game_ClothData_List();
         ScrollItemTemplate t = ScrollItemTemplate.Dic().Values.First(x => x.IsLocked && x.CanGetFree && x.Costed == 0);
         string other = ScrollItemTemplate.Dic().Values.First(x => x.Type == t.Type && x.key != t.key).key;
-        ScrollItem item = Inactive<ScrollItem>(t.key);
-        item.Template = t; item.key = t.key; item.mIcon = Inactive<UISprite>("Icon");
+        ScrollItem item = Item(t.key);
         Lists list = Inactive<Lists>("Scroll");
         list.Use(t.Type, new List<ScrollItem> { item });
         string sel = string.Empty;
