@@ -35,7 +35,7 @@ public class MainStreetTests : IDisposable
         protected override void SuperAwake() { } protected override void SuperStart() { } protected override void OnLoaded() { }
         public MainTouch Touch => mMainTouch;
         public bool CanClick(string room) => room == "P001" ? p001canClick : room == "P002" ? p002canClick : room == "P003" ? p003canClick : p004canClick;
-        public void ClickBuilding(GameObject b) => OnBuildingClick(b);
+        public void WireBuildings() => InitBudingAndToolClick();
         public void TapTip(DogAI dog) => OnTouchDogTips(dog);
         public void FinishGuide() => EndGuide();
         public void RunGuide() => InitGuide();
@@ -195,7 +195,15 @@ public class MainStreetTests : IDisposable
             q.dogList.Add(dog);
         }
         GameProgressData.SpaFinish = GameProgressData.DressFinish = GameProgressData.MakeUpFinish = GameProgressData.NailFinish = finished;
-        s.ClickBuilding(new GameObject { name = room, tag = "scenebuding" });
+        // The building, with its collider, before the camera under the finger; the street's start wires its tap.
+        GameObject building = World.Add<MainTouchEventDelegate>(room).gameObject;
+        building.tag = "scenebuding";
+        building.AddComponent<BoxCollider>();
+        building.transform.position = new Vector3(0, 0, 5);
+        s.sceneBuildingList.Add(building);
+        s.WireBuildings();
+        UICamera.Press(s.Touch.gameObject, true);
+        UICamera.Press(s.Touch.gameObject, false);
         Assert.Equal(expected == Room.Enters, !s.Touch.GetComponent<BoxCollider>().enabled);
         Assert.Equal(expected == Room.Warns, !s.CanClick(room));
     }
