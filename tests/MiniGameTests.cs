@@ -614,29 +614,11 @@ public class MiniGameTests
         Assert.Equal(20, game.diamondNum);
     }
 
-    [Fact]
-    public void SelectingANewItemClearsItsNewBadgeForGood()
-    {
-        World.Fresh();
-        Singleton<GameProgressData>.Instance.clothdata = new Game_ClothData_List();
-        ScrollItemTemplate t = ScrollItemTemplate.Dic().Values.First(x => x.IsLocked && x.CanGetFree && x.Costed == 0);
-        ScrollItem item = Item(t.key);
-        Lists list = Inactive<Lists>("Scroll");
-        list.Use(t.Type, new List<ScrollItem> { item });
-        string sel = string.Empty;
-        list.OnQueryItem += type => sel;
-        list.ResetItemState(t.Type);
-        WJUtils.StandInSetGetFreeUnlocked(item.GetFreeKey, true);
-        list.ResetItemState(t.Type);
-        Assert.Equal(ScrollItem.State.New, item.CurState);
-        sel = t.key; list.ResetItemState(t.Type);
-        Assert.Equal(ScrollItem.State.Selected, item.CurState);
-        sel = string.Empty; list.ResetItemState(t.Type);
-        Assert.Equal(ScrollItem.State.Normal, item.CurState);
-    }
-
-    [Fact]
-    public void AnItemUnlockedByABoughtPackIsNewOnceAndStaysClearedAfterUse()
+    // An item unlocked by a watched video or by its bought pack is New once; using it clears the badge for good.
+    [Theory]
+    [InlineData("video")]
+    [InlineData("pack")]
+    public void AnUnlockedItemIsNewUntilUsedAndStaysClearedAfter(string unlock)
     {
         World.Fresh();
         Singleton<GameProgressData>.Instance.clothdata = new Game_ClothData_List();
@@ -648,10 +630,12 @@ public class MiniGameTests
         string sel = string.Empty;
         list.OnQueryItem += type => sel;
         list.ResetItemState(t.Type);
-        WJUtils.StandInSetPurchased(StoreTemplate.Tem(t.LockType).IapId, true);
+        if (unlock == "video") WJUtils.StandInSetGetFreeUnlocked(item.GetFreeKey, true);
+        else WJUtils.StandInSetPurchased(StoreTemplate.Tem(t.LockType).IapId, true);
         list.ResetItemState(t.Type);
         Assert.Equal(ScrollItem.State.New, item.CurState);
         sel = t.key; list.ResetItemState(t.Type);
+        Assert.Equal(ScrollItem.State.Selected, item.CurState);
         sel = other; list.ResetItemState(t.Type);
         Assert.Equal(ScrollItem.State.Normal, item.CurState);
         Assert.False(list.IsNewSign(t.key));
