@@ -255,15 +255,6 @@ public class ScenesTests
         Assert.Equal(expected, got);
     }
 
-    private class Page : PMiniGame
-    {
-        public PageNumber Number;
-        protected override PageNumber GetPageNum() { return Number; }
-        protected override void SuperAwake() { }
-        protected override void SuperStart() { }
-        protected override void OnLoaded() { }
-    }
-
     // Job 24: the snapshot's buttons share, mail and save the last screenshot.
     [Theory]
     [InlineData("ButtonShare", "SharePhoto ")]

@@ -23,16 +23,6 @@ public class SoundAndLanguageTests
         Assert.False(Common.IsPlaySoundEffect(key));
     }
 
-    private class Page : PMiniGame
-    {
-        public PageNumber Number;
-        protected override PageNumber GetPageNum() { return Number; }
-        protected override void SuperAwake() { }
-        protected override void SuperStart() { }
-        protected override void OnLoaded() { }
-        public void Music() { PlayBackgroundMusic(); }
-    }
-
     [Theory]
     [InlineData(PageNumber.P006, "p000_bgm")]
     [InlineData(PageNumber.Main, "p000_bgm02")]

@@ -30,3 +30,14 @@ public static class World
         return go.AddComponent<T>();
     }
 }
+
+/// <summary>A bare page (no scene content) that reports the given page number.</summary>
+public class Page : PMiniGame
+{
+    public PageNumber Number;
+    protected override PageNumber GetPageNum() { return Number; }
+    protected override void SuperAwake() { }
+    protected override void SuperStart() { }
+    protected override void OnLoaded() { }
+    public void Music() { PlayBackgroundMusic(); }
+}
