@@ -490,6 +490,70 @@ public class MiniGameTests
 
     static void Move(GameObject finger, float dx, float dy) { UICamera.Drag(finger, new Vector2(dx, dy)); UnityEngine.Host.RunFrames(10, 0.05f); }
 
+    // The page's trays as the rinse's go-back leaves them: the clipper's tray (tray 3) sliding in.
+    public class NailTrays : P004TrayManager
+    {
+        public void Clipper() { TrayMoveIn(mTrayContainer[2]); }
+    }
+
+    [Fact]
+    public void TheClipperTrimsTheBrokenNailItPassesOverAndStaysInWhileNailsRemain()
+    {
+        World.Fresh();
+        P004TrayManager.CanNext = false;
+        Nails game = Host<Nails>();
+        HeartProgressBar bar = Bar();
+        game.Use(bar);
+        MainCamera();
+        // The three trays at the bottom left, each with its tool and hint finger; the clipper has its snips, its
+        // animator and the point that cuts.
+        GameObject ui = UiRoot(), art = Obj("Art"), clipper = null;
+        UIAnchor side = World.Add<UIAnchor>("Screen_BottomLeft", ui); side.side = UIAnchor.Side.BottomLeft;
+        for (int i = 1; i <= 3; i++)
+        {
+            GameObject tray = Under(side.gameObject, "TrayContainer_0" + i);
+            clipper = Under(tray, "ControlRoot", "P004_PR_Tool_0" + i);
+            clipper.AddComponent<TweenRotation>();
+            Under(tray, "BgRoot", "finger");
+            tray.AddComponent<TrayContainer>().mTargetFingerPosObj = art;
+        }
+        World.Add<ParticleSystem>("P004_Scissors", clipper);
+        clipper.AddComponent<AnimatorEntity>();
+        Under(clipper, "Collision");
+        // The paws 5 units before the UI, as the models hold them: four nail roots each in a row one unit above the
+        // centre, each with its effect, five shapes and a broken nail that has its mesh.
+        Under(art, "BubbleRootL"); Under(art, "BubbleRootR");
+        GameObject hand = Under(art, "Hand");
+        GameObject right = Under(hand, "CH_DogHands_02"), left = Under(hand, "CH_DogHands_01");
+        Under(right, "P004_PR_Dirty_r"); Under(left, "P004_PR_Dirty_l");
+        for (int n = 0; n < 8; n++)
+        {
+            GameObject root = Under(n < 4 ? left : right, "location_Dognail_0" + (n % 4 + 1));
+            root.transform.position = new Vector3(n - 4, 1, -5);
+            World.Add<ParticleSystem>("Effect", root);
+            GameObject nail = Under(root, "CH_DogNail");
+            for (int shape = 1; shape <= 5; shape++) Under(nail, "CH_DogNail_0" + shape);
+            Under(nail, "CH_DogNailbroken").AddComponent<MeshFilter>().sharedMesh = new Mesh { bounds = new Bounds(Vector3.zero, Vector3.one * 0.5f) };
+        }
+        FingernailManager.Init(hand);   // as the page's Init: shapes hidden, paw roots renamed A_1..A_8, colliders added
+        NailTrays trays = game.gameObject.AddComponent<NailTrays>();
+        trays.Clipper();
+        UnityEngine.Host.RunFrames(50, 0.05f);
+
+        // Carry the clipper onto A_1's nail (4 units left of the centre, one up), then move it a pixel there.
+        UICamera.Press(clipper, true);
+        UICamera.Drag(clipper, new Vector2(512 - 4 * 76.8f, 384 + 76.8f) - UICamera.currentTouch.pos);
+        Move(clipper, 1, 0);
+        Move(clipper, 0, 1);
+        GameObject a1 = GameObject.Find("A_1").FindGameObjectByName("CH_DogNail");
+        Assert.False(a1.FindGameObjectByName("CH_DogNailbroken").activeSelf);
+        Assert.True(a1.transform.GetChild(0).gameObject.activeSelf);
+        Assert.Single(FingernailManager.brokenNailList, x => !x.activeSelf);
+        UICamera.Press(clipper, false);
+        Assert.Equal(0f, Settle(bar), 3);
+        Assert.True(!P004TrayManager.CanNext && clipper.GetComponent<BoxCollider>().enabled);
+    }
+
     [Fact]
     public void TappedDiamondsFillTwentyDistinctSlotsAtTheirTemplatePlaces()
     {

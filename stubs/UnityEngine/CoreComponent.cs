@@ -66,6 +66,11 @@ namespace UnityEngine
         internal virtual void EngineUpdate()
         {
         }
+
+        // Called by AddComponent once the component is on its object.
+        internal virtual void OnAdded()
+        {
+        }
     }
 
     public class Behaviour : Component

@@ -113,6 +113,7 @@ namespace UnityEngine
             Component c = (Component)Activator.CreateInstance(type, true);
             c.m_GameObject = this;
             components.Add(c);
+            c.OnAdded();
             Host.Refresh(c);
             return c;
         }

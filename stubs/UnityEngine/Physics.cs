@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine): rays, raycasts against the colliders' axis-aligned bounds, layers,
-// colliders.
+// colliders (a mesh collider added beside a MeshFilter takes the filter's mesh).
 using System;
 using System.Collections.Generic;
 
@@ -228,10 +228,20 @@ namespace UnityEngine
         }
     }
 
-    // Its box is its mesh's bounds (none without a mesh).
+    // Its box is its mesh's bounds (none without a mesh). Added to an object with a MeshFilter, it starts with
+    // the filter's mesh, as in Unity.
     public class MeshCollider : Collider
     {
         public Mesh sharedMesh { get; set; }
+
+        internal override void OnAdded()
+        {
+            MeshFilter filter = GetComponent<MeshFilter>();
+            if (filter != null)
+            {
+                sharedMesh = filter.sharedMesh;
+            }
+        }
 
         internal override Vector3 LocalCenter()
         {

@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine (UnityEngine): materials, shaders, textures, sprites, meshes, renderers, canvas,
-// particles, immediate-mode GUI/GL/Graphics (nothing is drawn; what is set is kept).
+// Stand-in for the Unity engine (UnityEngine): materials, shaders, textures, sprites, meshes, mesh filters, renderers,
+// canvas, particles, immediate-mode GUI/GL/Graphics (nothing is drawn; what is set is kept).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -299,6 +299,12 @@ namespace UnityEngine
 
     public class MeshRenderer : Renderer
     {
+    }
+
+    // The model's mesh, as the scene or prefab content sets it.
+    public sealed class MeshFilter : Component
+    {
+        public Mesh sharedMesh { get; set; }
     }
 
     public class SkinnedMeshRenderer : Renderer
