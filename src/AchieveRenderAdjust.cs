@@ -37,17 +37,17 @@ public class AchieveRenderAdjust : MonoBehaviour
 	protected void SetRenderQueue(GameObject go)
 	{
 		if (IsMultiMat) {
-			if (GetComponent<Renderer> () != null && GetComponent<Renderer> ().sharedMaterials != null) {
-				for (int i = 0; i < GetComponent<Renderer> ().sharedMaterials.Length; i++) {
-					if (GetComponent<Renderer> ().sharedMaterials [i] != null) {
+			if (go.GetComponent<Renderer> () != null && go.GetComponent<Renderer> ().sharedMaterials != null) {
+				for (int i = 0; i < go.GetComponent<Renderer> ().sharedMaterials.Length; i++) {
+					if (go.GetComponent<Renderer> ().sharedMaterials [i] != null) {
 						// sharedMaterials edits the shared asset, so every object using these
 						// materials gets the same queue.
-						GetComponent<Renderer> ().sharedMaterials [i].renderQueue = RenderQueue;
+						go.GetComponent<Renderer> ().sharedMaterials [i].renderQueue = RenderQueue;
 					}
 				}
 			}
-		} else if (GetComponent<Renderer> () != null && GetComponent<Renderer> ().sharedMaterial != null) {
-			GetComponent<Renderer> ().sharedMaterial.renderQueue = RenderQueue;
+		} else if (go.GetComponent<Renderer> () != null && go.GetComponent<Renderer> ().sharedMaterial != null) {
+			go.GetComponent<Renderer> ().sharedMaterial.renderQueue = RenderQueue;
 		}
 
 		for (int i=0;i<go.transform.childCount;i++)
