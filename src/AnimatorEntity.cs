@@ -20,6 +20,7 @@ public class AnimatorEntity : MonoBehaviour
     protected bool mOpenStateTest = false;
     protected string[] mLastStateName;
     protected bool[] mLayerStateIsInTranslated;
+    protected bool[] mLayerCompletionReported;
     protected AnimatorStateInfo[] mLastAnimatorStateInfo;
     /// <summary>
     /// The fraction of each loop that counts as finished. PlayAnimation overwrites it, with a
@@ -49,6 +50,10 @@ public class AnimatorEntity : MonoBehaviour
             int layerCount = mAnimator.layerCount;
             for (int i = 0; i < layerCount; i++)
             {
+                if (mLayerCompletionReported[i])
+                {
+                    continue;
+                }
                 bool isCompleted = false;
                 AnimatorStateInfo currentAnimatorStateInfo;
                 // When a layer starts leaving the tracked state for a different one, it is
@@ -83,6 +88,7 @@ public class AnimatorEntity : MonoBehaviour
                 if (isCompleted)
                 {
                     mLayerStateIsInTranslated[i] = false;
+                    mLayerCompletionReported[i] = true;
                     if (OnAnimationCompleted != null)
                     {
                         OnAnimationCompleted();
@@ -108,9 +114,11 @@ public class AnimatorEntity : MonoBehaviour
         mLastStateName = new string[mAnimator.layerCount];
         mLastAnimatorStateInfo = new AnimatorStateInfo[mAnimator.layerCount];
         mLayerStateIsInTranslated = new bool[mAnimator.layerCount];
+        mLayerCompletionReported = new bool[mAnimator.layerCount];
         for (int i = 0; i < mAnimator.layerCount; i++)
         {
             mLayerStateIsInTranslated[i] = false;
+            mLayerCompletionReported[i] = false;
             mLastStateName[i] = string.Empty;
         }
     }
@@ -156,7 +164,7 @@ public class AnimatorEntity : MonoBehaviour
             // transition.
             if(!canOverplay)
             {
-                if (IsPlaying(name))
+                if (IsPlaying(name, layerIndex))
                 {
                     return false;
                 }
@@ -177,6 +185,7 @@ public class AnimatorEntity : MonoBehaviour
             mLoopCount = loopCount;
             mOpenStateTest = true;
             mLayerStateIsInTranslated[layerIndex] = false;
+            mLayerCompletionReported[layerIndex] = false;
             return true;
         }
         return false;
