@@ -38,6 +38,7 @@ public class ArrowTweenAni : MonoBehaviour
     {
         rorateCount = _ratateCount;
         CompleteCallback = callback;
+        index = 0;
 
         // The first rotation starts after 3 s, the same delay as the fade-in below, so the arrows
         // spin only once visible.
@@ -45,8 +46,8 @@ public class ArrowTweenAni : MonoBehaviour
         arrowmat1.color = new Color(255.0f / 255, 255.0f / 255, 255.0f / 255, 0);
         arrowmat2.color = new Color(255.0f / 255, 255.0f / 255, 255.0f / 255, 0);
         // A 3 s delay with a 0.6 s fade means the arrows are fully visible at about 3.6 s.
-        DOTween.ToAlpha(() => arrowmat1.color, (color) => arrowmat1.color = color, 1.0f, mShowDuration).SetDelay(3.0f);
-        DOTween.ToAlpha(() => arrowmat2.color, (color) => arrowmat2.color = color, 1.0f, mShowDuration).SetDelay(3.0f);
+        DOTween.ToAlpha(() => arrowmat1.color, (color) => arrowmat1.color = color, 1.0f, mShowDuration).SetDelay(3.0f).SetTarget(arrowmat1);
+        DOTween.ToAlpha(() => arrowmat2.color, (color) => arrowmat2.color = color, 1.0f, mShowDuration).SetDelay(3.0f).SetTarget(arrowmat2);
     }
     #region Private/Protected Method
     /// <summary>
@@ -54,8 +55,7 @@ public class ArrowTweenAni : MonoBehaviour
     /// </summary>
     protected void ArrowRotate()
     {
-        // index is never reset, so a later ArrowShowTween call finishes at once unless the count
-        // is raised.
+        // index is reset by ArrowShowTween, so each call runs the full count.
         if (index >= rorateCount)
         {
             if (CompleteCallback != null) CompleteCallback.Invoke();
@@ -66,20 +66,20 @@ public class ArrowTweenAni : MonoBehaviour
         // Each pass adds -360 degrees around Y to the current angle, turning the arrows one full
         // linear turn per mRotateDuration.
         DOTween.To(() => this.transform.localEulerAngles, (angle) => this.transform.localEulerAngles = angle,
-                  this.transform.localEulerAngles + new Vector3(0, -360, 0), mRotateDuration).SetEase(Ease.Linear)
+                  this.transform.localEulerAngles + new Vector3(0, -360, 0), mRotateDuration).SetEase(Ease.Linear).SetTarget(this.transform)
         .OnComplete(() =>
         {
             // The alpha is compared exactly, so a fade still running at the end of a turn matches
             // neither branch and the fade state is left as is for that turn.
             if (arrowmat1.color.a == 1.0f)
             {
-                DOTween.ToAlpha(() => arrowmat1.color, (color) => arrowmat1.color = color, 0.0f, mHideDuration);
-                DOTween.ToAlpha(() => arrowmat2.color, (color) => arrowmat2.color = color, 0.0f, mHideDuration);
+                DOTween.ToAlpha(() => arrowmat1.color, (color) => arrowmat1.color = color, 0.0f, mHideDuration).SetTarget(arrowmat1);
+                DOTween.ToAlpha(() => arrowmat2.color, (color) => arrowmat2.color = color, 0.0f, mHideDuration).SetTarget(arrowmat2);
             }
             else if (arrowmat1.color.a == 0.0f)
             {
-                DOTween.ToAlpha(() => arrowmat1.color, (color) => arrowmat1.color = color, 1.0f, mShowDuration);
-                DOTween.ToAlpha(() => arrowmat2.color, (color) => arrowmat2.color = color, 1.0f, mShowDuration);
+                DOTween.ToAlpha(() => arrowmat1.color, (color) => arrowmat1.color = color, 1.0f, mShowDuration).SetTarget(arrowmat1);
+                DOTween.ToAlpha(() => arrowmat2.color, (color) => arrowmat2.color = color, 1.0f, mShowDuration).SetTarget(arrowmat2);
             }
             ++index;
             ArrowRotate();
