@@ -86,6 +86,10 @@ public class CamDeviceController : MonoBehaviour
 					webcamFindDevice = webcamDevices[0].name;
 				}
 
+                if (webcamTexture != null)
+                {
+                    Destroy(webcamTexture);
+                }
                 webcamTexture = new WebCamTexture(webcamFindDevice, Screen.width, Screen.height, 40);
 
                 GetComponent<Renderer>().material.mainTexture = webcamTexture;
@@ -108,6 +112,15 @@ public class CamDeviceController : MonoBehaviour
 		if (webcamTexture != null)
 		{
 			webcamTexture.Stop();
+		}
+	}
+	void OnDestroy()
+	{
+		if (webcamTexture != null)
+		{
+			webcamTexture.Stop();
+			Destroy(webcamTexture);
+			webcamTexture = null;
 		}
 	}
 	public void SwitchWebCamera()
