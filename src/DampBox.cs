@@ -86,9 +86,9 @@ public class DampBox : ICheck {
     {
         if (totalNum >= 0)
         {
-            // Once every item exists, savedNum - totalNum - 1 walks the list from 0 upward, the
+            // Where the item already exists, savedNum - totalNum - 1 walks the list from 0 upward, the
             // same order they were spawned in.
-            if (itemList.Count >= savedNum)
+            if (itemList.Count > savedNum - totalNum - 1)
             {
                 itemList[savedNum - totalNum - 1].RunAni();
             }
