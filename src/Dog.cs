@@ -225,7 +225,7 @@ public class Dog : MonoBehaviour
     protected virtual void SuperAwake()
     {
         // The scene controller is optional; without a PBase object, page-dependent setup is
-        // skipped. InitDresses still calls mCurScene without checking it for null.
+        // skipped. InitDresses also checks mCurScene for null before reading the page.
         GameObject PBbase = GameObject.Find("PBase");
         if (PBbase != null)
         {
@@ -281,7 +281,7 @@ public class Dog : MonoBehaviour
             // so they do not cover the eye area being painted. Glasses are only skipped when a
             // saved key exists; with no saved pair, the empty default still runs. Operator
             // precedence makes this read P003 || (Photo && MakeUp).
-            if ((mCurScene.QueryCurrentPage() == "P003" || mCurScene.QueryCurrentPage() == "Photo" && GameProgressData.Instance.GetEnterPhotoSceneLastStete() == "MakeUp")
+            if (mCurScene != null && (mCurScene.QueryCurrentPage() == "P003" || mCurScene.QueryCurrentPage() == "Photo" && GameProgressData.Instance.GetEnterPhotoSceneLastStete() == "MakeUp")
                 && type == E_DressUpType.Glass && dresskey != string.Empty)
             {
 
