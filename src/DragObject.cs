@@ -69,6 +69,7 @@ public class DragObject : MonoBehaviour
     /// Target position that smooth moves tween towards, accumulated from drag deltas.
     /// </summary>
     protected Vector3 mRealPosition = Vector3.zero;//for smooth
+    private Holoville.HOTween.Tweener mSmoothMoveTween;
 
     #endregion
 	
@@ -321,10 +322,10 @@ public class DragObject : MonoBehaviour
                 {
 
                     this.mRealPosition += (Vector3)delta;
-                    // Kill is given the position value rather than the transform, then a fresh
+                    // The previous smooth-move tween is killed, then a fresh
                     // 0.15 s tween heads for the new target.
-                    Holoville.HOTween.HOTween.Kill(this.transform.localPosition);
-                    Holoville.HOTween.HOTween.To(this.transform, 0.15f, "localPosition", this.mRealPosition);
+                    if (this.mSmoothMoveTween != null) this.mSmoothMoveTween.Kill();
+                    this.mSmoothMoveTween = Holoville.HOTween.HOTween.To(this.transform, 0.15f, "localPosition", this.mRealPosition);
                 }
                 else
                 {
@@ -343,8 +344,8 @@ public class DragObject : MonoBehaviour
                         // object keeps pace with the finger.
                         this.mRealPosition += (pos - mDrag3DObjectLastPosInWorld) * this.mScaleFactor;
                         this.mDrag3DObjectLastPosInWorld = pos;
-                        Holoville.HOTween.HOTween.Kill(this.transform.position);
-                        Holoville.HOTween.HOTween.To(this.transform, 0.15f, "position", this.mRealPosition);
+                        if (this.mSmoothMoveTween != null) this.mSmoothMoveTween.Kill();
+                        this.mSmoothMoveTween = Holoville.HOTween.HOTween.To(this.transform, 0.15f, "position", this.mRealPosition);
                     }
                     else
                     {

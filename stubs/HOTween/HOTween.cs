@@ -33,6 +33,11 @@ namespace Holoville.HOTween
         internal float elapsed;
         private readonly List<Action<float>> appliers = new List<Action<float>>();
 
+        public void Kill()
+        {
+            active = false;
+        }
+
         // Reads the start values and builds one setter per property.
         internal void Startup()
         {
