@@ -210,7 +210,7 @@ public class FingernailManager
         GameObject go = WJUtils.FindGameObjectByName(mFingerRoot, "P003_Hand");
         for (int i = 0; i < 8; i++)
         {
-            GameObject handObj = WJUtils.FindGameObjectByName(go, "A_" + i);
+            GameObject handObj = WJUtils.FindGameObjectByName(go, "A_" + (i + 1));
             for (int j = 0; j < 5; j++)
             {
                 GameObject shapeObj = WJUtils.FindGameObjectByName(handObj, "shape_0" + (j + 1));
