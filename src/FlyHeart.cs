@@ -63,6 +63,11 @@ public class FlyHeart : MonoBehaviour {
         {
             mOnHide(mHeartProgressBar.GetCurProgressBarValue());
         }
+        // Once the heart is destroyed it reports the bar value a single time and stops listening.
+        if (this == null)
+        {
+            mHeartProgressBar.changeFinish -= ChangeFinish;
+        }
     }
 
     public static void CreateHeart(float value, ED_Void_F callback)
