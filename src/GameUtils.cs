@@ -132,10 +132,13 @@ public class GameUtils : PrefabSingleton<GameUtils>
             UISprite uISprite = node.GetComponent<UISprite>();
             if (uISprite)
             {
-                // Expects parent to carry a UIWidget; a parent holding only a UIPanel fails here.
+                // Prefers a UIPanel on parent itself, then falls back to the panel of the parent's
+                // UIWidget.
                 // The sprite is detached from its old panel before joining the new one, so it is
                 // never drawn by both.
-                UIPanel panel = parent.transform.GetComponent<UIWidget>().panel;
+                UIPanel panel = parent.GetComponent<UIPanel>();
+                if (!panel)
+                    panel = parent.transform.GetComponent<UIWidget>().panel;
                 if (panel)
                 {
                     if (uISprite.panel)
@@ -982,9 +985,9 @@ public class GameUtils : PrefabSingleton<GameUtils>
     public static bool raycastHitViewport(string hitName, out RaycastHit hit)
     {
         Vector3 touchPosition = UICamera.currentTouch.pos;
-        // ViewportPointToRay expects coordinates from 0 to 1, but it is given the touch position
-        // in pixels.
-        Ray ray = Camera.main.ViewportPointToRay(touchPosition);
+        // ViewportPointToRay expects coordinates from 0 to 1, so the pixel touch position is
+        // converted to viewport space first.
+        Ray ray = Camera.main.ViewportPointToRay(Camera.main.ScreenToViewportPoint(touchPosition));
         if (Physics.Raycast(ray, out hit))
         {
             if (hit.collider.gameObject.name == hitName)

@@ -49,6 +49,11 @@ namespace UnityEngine
             return ScreenPointToRay(new Vector3(pos.x * Screen.width, pos.y * Screen.height, pos.z));
         }
 
+        public Vector3 ScreenToViewportPoint(Vector3 position)
+        {
+            return new Vector3(position.x / Screen.width, position.y / Screen.height, position.z);
+        }
+
         // position.z is the distance in front of the camera (along world +z).
         public Vector3 ScreenToWorldPoint(Vector3 position)
         {
