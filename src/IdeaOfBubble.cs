@@ -135,9 +135,10 @@ public class IdeaOfBubble : MonoBehaviour
         }
 
         // Picks random items until one matches the wanted state; if the list has no item in that
-        // state this loop never ends, and an empty list fails on the first pick.
+        // state the first random item is kept, and an empty list fails on the first pick.
+        bool hasMatch = mBubbleIconList.Exists(item => BubbleState(item.key) == curbubbleState);
         int i = WJUtils.RandomInt(mBubbleIconList.Count);
-        while(BubbleState(mBubbleIconList[i].key) != curbubbleState) {
+        while(hasMatch && BubbleState(mBubbleIconList[i].key) != curbubbleState) {
             i = WJUtils.RandomInt(mBubbleIconList.Count);
         }
 
