@@ -128,6 +128,7 @@ public class LoadingScene : MonoBehaviour {
                 currentProgress++;
                 yield return new WaitForEndOfFrame();
             }
+            yield return null;
         }
         targetProgress = 100;
         while (currentProgress < targetProgress)
