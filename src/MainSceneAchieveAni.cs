@@ -7,6 +7,7 @@ public class MainSceneAchieveAni : MonoBehaviour {
 	public GameObject achievenmentBoard;
 	public List<GameObject> achievementList;
 	protected int index;
+	protected bool allInAction;
 	// Use this for initialization
 	void Start () {
 		achievementList = new List<GameObject > ();
@@ -23,7 +24,9 @@ public class MainSceneAchieveAni : MonoBehaviour {
 		// The closure keeps the child that was started, so that child returns to idle once its
 		// action finishes, even though index has moved on.
 		achievementList [index].GetComponent<SkeletonAnimation> ().AnimationState.Complete += delegate(TrackEntry track) {
-			current.GetComponent<SkeletonAnimation> ().AnimationName = "aniIdle";
+			if (!allInAction) {
+				current.GetComponent<SkeletonAnimation> ().AnimationName = "aniIdle";
+			}
 		};
 		++index;
 		// Only the first three board children take part in the cycle, so the board needs at least
@@ -34,6 +37,7 @@ public class MainSceneAchieveAni : MonoBehaviour {
 	}
 	public void PlayAcitonAni(){
 		// Stops the cycle so every child stays in its action animation.
+		allInAction = true;
 		CancelInvoke ("PlayRepeatAni");
 		for (int i = 0; i < achievenmentBoard.transform.childCount; i++) {
 			achievementList.Add (achievenmentBoard.transform.GetChild (i).gameObject);
