@@ -11,7 +11,7 @@ public class MainSceneStateController : MonoBehaviour
 	/// <summary>
 	/// Scene code reaches this controller through this static property.
 	/// </summary>
-	protected static readonly MainSceneStateController instance = new MainSceneStateController();
+	protected static MainSceneStateController instance;
 	public static MainSceneStateController Instance{
 		get {
 			return instance;
@@ -22,7 +22,7 @@ public class MainSceneStateController : MonoBehaviour
 	#region 成员变量 field
 	/// <summary>
 	/// Static, so it outlives a scene reload. Per outfit type it holds the file names already
-	/// handed out, so random picks do not repeat a name.
+	/// handed out, so random picks do not repeat a name until all names of that type are used.
 	/// </summary>
 	protected static Dictionary<Dog.E_DressUpType,List<string>> dressDic = null;
 	protected GameObject Art_Root;
@@ -70,6 +70,7 @@ public class MainSceneStateController : MonoBehaviour
 	/// must be filled before loaded dogs are placed by index.
 	/// </summary>
 	void Awake(){
+		instance = this;
 		InitFirstPlayState();
 
 		OnDoRefresh();
@@ -430,6 +431,7 @@ public class MainSceneStateController : MonoBehaviour
 				if (i == 2) continue; 
 				Dog.E_DressUpType type = (Dog.E_DressUpType)i; 
 				int upDressPartNumber = 20; 
+				if (dressDic [type].Count >= upDressPartNumber - 1) dressDic [type].Clear ();
 				string file = ((Dog.E_DressUpType)i).ToString () + "_" + UnityEngine.Random.Range (1, upDressPartNumber).ToString ().PadLeft (2, '0'); while (dressDic [type].Contains (file)) {
 					file = ((Dog.E_DressUpType)i).ToString () + "_" + UnityEngine.Random.Range (1, upDressPartNumber).ToString ().PadLeft (2, '0');
 				}dressDic [type].Add (file);

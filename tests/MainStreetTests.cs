@@ -160,6 +160,17 @@ public class MainStreetTests : IDisposable
         Assert.Equal(random, GameProgressData.IsRandomMakeAndDress());
     }
 
+    [Fact]
+    public void RandomOutfitsStartTheNamesOverOnceAllNineteenOfATypeAreHandedOut()
+    {
+        GameProgressData.SaveAllIndex(0);
+        GameProgressData.DisenableIsRandomMakeAndDress();
+        Queue q = Queue.Make();
+        // Twenty undressed customers in a row: the twentieth needs a hat after all nineteen names are taken.
+        Assert.True(System.Threading.Tasks.Task.Run(() => { for (int i = 0; i < 20; i++) q.Spawn(); }).Wait(5000), "the outfit pick never ends");
+        Assert.StartsWith("Hat_", Outfit(MainSceneDogTemplate.Tem(20).DogKey, 20, "Hat"));
+    }
+
     // job 5: a room opens only with a dog waiting there and not finished
     [Fact]
     public void TappingASeatedDogsTipOpensItsRoom()
