@@ -469,9 +469,9 @@ public class P001TrayContorller : MonoBehaviour
 		mball.transform.localScale = Vector3.zero;
 		Vector3 co = Vector3.one * UnityEngine.Random.Range(0.8f, 0.95f);
 
-		DOTween.To(() => { return mball.transform.localScale; }, scale => mball.transform.localScale = scale, co, 0.2f).OnComplete(() =>
+		DOTween.To(() => { return mball.transform.localScale; }, scale => mball.transform.localScale = scale, co, 0.2f).SetTarget(mball.transform).OnComplete(() =>
 		 {
-			 DOTween.To(() => { return mball.transform.localScale; }, scale => mball.transform.localScale = scale, mball.transform.localScale * UnityEngine.Random.Range(0.9f, 0.95f), 1f).SetLoops(-1, LoopType.Yoyo);
+			 DOTween.To(() => { return mball.transform.localScale; }, scale => mball.transform.localScale = scale, mball.transform.localScale * UnityEngine.Random.Range(0.9f, 0.95f), 1f).SetLoops(-1, LoopType.Yoyo).SetTarget(mball.transform);
 		 });
 	}
 
@@ -573,6 +573,7 @@ public class P001TrayContorller : MonoBehaviour
 				{
 					GameObject bubble = hit.collider.gameObject;
 					bubble.transform.parent = Art_Root.transform;
+					bubble.transform.DOKill();
 					DOTween.To(() => { return bubble.transform.localScale; }, scale => bubble.transform.localScale = scale, Vector3.zero, UnityEngine.Random.Range(2f, 3f)).OnComplete(() =>
 					{
 						Destroy(bubble);
@@ -598,6 +599,7 @@ public class P001TrayContorller : MonoBehaviour
 		{
 			foreach (Transform item in mBubbleRoot.transform)
 			{
+				item.DOKill();
 				UnityEngine.Object.Destroy(item.gameObject);
 			}
 			CanNext = true;
