@@ -177,6 +177,7 @@ public class P003Scene : PMiniGame
 		// the finish flags are stored.
 		mHeartProgressBar.AddFinish += delegate() {
 			mIsOkBtnShow = true;
+			isProgressFull = true;
 			GameProgressData.makeupHaveCoin = true;
 			GameProgressData.MakeUpFinish = true;
 		};
