@@ -443,7 +443,7 @@ public class P004TrayManager : MonoBehaviour
         // Eight distinct trimmed nails end the step. The tool slides away, and the end and go-back
         // handlers run here directly, because the drag is stopped in code and those handlers are
         // not triggered by a release.
-        if (brokenList.Count >= 8)
+        if (brokenList.Count >= 8 && !start)
         {
             sender.transform.DOLocalMoveY(-800f, 0.8f).OnComplete(() =>
             {
