@@ -247,7 +247,7 @@ public class P006Scene : PMiniGame
 
     protected void AddWeatherParticles()
     {
-        string[] dates = System.DateTime.Now.ToString("yyyy:MM:dd").Split(new char[] { ':' });
+        string[] dates = System.DateTime.Now.ToString("yyyy:MM:dd", System.Globalization.CultureInfo.InvariantCulture).Split(new char[] { ':' });
         int Day = int.Parse(dates[2]);
         // The day of the month is mapped onto the weather prefabs 01 to 03. Day 1 gives 02, day 3
         // gives 01, and day 31 gives 02.
