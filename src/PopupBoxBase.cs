@@ -250,11 +250,14 @@ public class PopupBoxBase : MonoBehaviour
 
 		DOTween.Kill(mContent.transform);
 
-		// Relative move; showing again brings it back by 220, so a hide interrupted partway leaves
-		// the position offset.
+		// Relative move, undone once it completes so the next show starts from the same place;
+		// a hide interrupted partway leaves the position offset.
 		mContent.transform.DOLocalMove(-Vector3.up * 220, 0.6f)
 			.SetRelative()
-			.SetEase(Ease.InOutSine);
+			.SetEase(Ease.InOutSine)
+			.OnComplete(()=>{
+				mContent.transform.localPosition += Vector3.up * 220;
+			});
 		mContent.transform.DOLocalRotate(new Vector3(0f, 0f, -5f), 0.3f)
 			.SetDelay(0.3f)
 			.SetEase(Ease.InOutSine)
