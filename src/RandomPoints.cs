@@ -103,10 +103,10 @@ public class RandomPoints : MonoBehaviour
 
             for (int i = 0; i < mPoints.Count; i++)
             {
-                // A point whose NavMesh ray from the center hits nothing is dropped; the center
+                // A point whose NavMesh ray from the center is blocked is dropped; the center
                 // point keeps its own entry.
-                UnityEngine.AI.NavMesh.Raycast(centerPos, mPoints[i].Pos, out UnityEngine.AI.NavMeshHit point, UnityEngine.AI.NavMesh.AllAreas);
-                if (point.mask == 0)
+                bool blocked = UnityEngine.AI.NavMesh.Raycast(centerPos, mPoints[i].Pos, out UnityEngine.AI.NavMeshHit point, UnityEngine.AI.NavMesh.AllAreas);
+                if (blocked)
                 {
                     mPoints.RemoveAt(i);
                     // Step back so the element shifted into slot i is not skipped.
