@@ -34,24 +34,24 @@ public class RenderQueueAdjust : MonoBehaviour {
     {
         if (IsMultiMat)
         {
-            if (this.GetComponent<Renderer>() != null && this.GetComponent<Renderer>().sharedMaterials != null)
+            if (go.GetComponent<Renderer>() != null && go.GetComponent<Renderer>().sharedMaterials != null)
             {
-                for (int i = 0; i < this.GetComponent<Renderer>().sharedMaterials.Length; ++i)
+                for (int i = 0; i < go.GetComponent<Renderer>().sharedMaterials.Length; ++i)
                 {
-                    if (this.GetComponent<Renderer>().sharedMaterials[i] != null)
+                    if (go.GetComponent<Renderer>().sharedMaterials[i] != null)
                     {
                         // sharedMaterials changes the material asset itself, so every renderer
                         // using it gets this queue.
-                        this.GetComponent<Renderer>().sharedMaterials[i].renderQueue = RenderQueue;
+                        go.GetComponent<Renderer>().sharedMaterials[i].renderQueue = RenderQueue;
                     }
                 }
             }
         }
         else
         {
-            if (this.GetComponent<Renderer>() != null && this.GetComponent<Renderer>().sharedMaterial != null)
+            if (go.GetComponent<Renderer>() != null && go.GetComponent<Renderer>().sharedMaterial != null)
             {
-                this.GetComponent<Renderer>().sharedMaterial.renderQueue = RenderQueue;
+                go.GetComponent<Renderer>().sharedMaterial.renderQueue = RenderQueue;
             }
         }
 
