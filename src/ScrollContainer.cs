@@ -375,8 +375,8 @@ public class ScrollContainer : MonoBehaviour
 
     protected void OnClickTypeBtn(ScrollCheckBox sender)
     {
-        // Tapping the tab that is already current does nothing, including no refresh.
-        if (mCurItemType == sender.ScrollItemKey)
+        // Tapping the tab that is already current and already shown does nothing, including no refresh.
+        if (mCurItemType == sender.ScrollItemKey && sender.IsChoosed)
         {
             return;
         }
@@ -680,9 +680,9 @@ public class ScrollContainer : MonoBehaviour
         List<ScrollItem> itemList = mLocationScrollItems[itemType];
         
         // Every item from insertIndex onward slides one slot further over 0.3 s.
-        for (int i = insertIndex; i < itemList.Count; i++)
+        for (int i = insertIndex; i < itemList.Count || (i == insertIndex && i == itemList.Count); i++)
         {
-            Tween tw = itemList[i].transform.DOLocalMove(ItemOffset + (i + 1) * direction * ItemSpace, 0.3f);
+            Tween tw = i < itemList.Count ? itemList[i].transform.DOLocalMove(ItemOffset + (i + 1) * direction * ItemSpace, 0.3f) : DOTween.Sequence().AppendInterval(0.3f);
 
             // The new item is created and added to the list only when the tween of the item at
             // insertIndex finishes. Until then, the list does not contain it.
@@ -791,19 +791,10 @@ public class ScrollContainer : MonoBehaviour
         }
         // Each later item slides back one slot. For example, removing index 2 moves item 3 to slot
         // 2's position.
-        for (int i = index ; i < itemList.Count; i++)
+        itemList.RemoveAt(removeIndex);
+        for (int i = removeIndex; i < itemList.Count; i++)
         {
-            Tween tw = itemList[i].transform.DOLocalMove(ItemOffset + (i - 1) * direction * ItemSpace, 0.3f);
-
-            if (index == i)
-            {
-                // The list entry is removed only when the first shifted tween completes. For 0.3 s
-                // the list still holds the destroyed item.
-                tw.OnComplete(() =>
-                {
-                    mLocationScrollItems[itemType].RemoveAt(removeIndex);
-                });
-            }
+            itemList[i].transform.DOLocalMove(ItemOffset + i * direction * ItemSpace, 0.3f);
         }
     }
 
@@ -933,7 +924,7 @@ public class ScrollContainer : MonoBehaviour
         for (int i = 0; i < items.Count; i++)
         {
             if(!IsInView(items[i])){
-                if (items[i].mSelectedEffect.isPlaying)
+                if (items[i].mSelectedEffect != null && items[i].mSelectedEffect.isPlaying)
                 {
                     items[i].mSelectedEffect.Stop();
                     items[i].mSelectedEffect.gameObject.SetActive(false);
