@@ -76,7 +76,7 @@ public class ActivatorSingleton<T> : MonoBehaviour where T : ActivatorSingleton<
         {
             if (sInstance == null)
             {
-                sInstance = System.Activator.CreateInstance<T>();
+                sInstance = new GameObject().AddComponent<T>();
             }
             return sInstance;
         }
