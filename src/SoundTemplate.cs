@@ -837,7 +837,7 @@ public class SoundTemplate
             tempSoundTemplate.key = "general:017";
                 tempSoundTemplate.MutexSoundID = ",008:003,008:004,008:005,008:006,008:007";
                 tempSoundTemplate.MutexAndStopSoundID = ",008:003,008:004,008:005,008:006,008:007";
-                tempSoundTemplate.Name = "voice_finish01;voice_finish02;voice_finish03;voice_finish04;voice_finish05;voice_finish06;voice_finish07;voice_finish08;voice_finish09;voice_finish10";
+                tempSoundTemplate.Name = "voice_finish01:voice_finish02:voice_finish03:voice_finish04:voice_finish05:voice_finish06:voice_finish07:voice_finish08:voice_finish09:voice_finish10";
                 tempSoundTemplate.Delay = 0;
                 tempSoundTemplate.IsLoop = false;
                 tempSoundTemplate.Volume = 1;
