@@ -161,10 +161,11 @@ public class TouchDiamond : MonoBehaviour
 					go = APoint;
 
 				Common.PlaySoundEffect("general:004");
-				// The lambda reads curDiamond when the tween ends, not when it starts, so it
-				// destroys whatever gem is current then.
-				curDiamond.transform.DOMove(go.transform.position, 1f).OnComplete(()=>{
-																					GameObject.Destroy(curDiamond);
+				// The thrown gem is kept in a local, so the tween destroys that gem even if
+				// another one is picked before it ends.
+				GameObject thrown = curDiamond;
+				thrown.transform.DOMove(go.transform.position, 1f).OnComplete(()=>{
+																					GameObject.Destroy(thrown);
 																						});
 				
 				curFinger = null;
