@@ -50,8 +50,8 @@ public class WJScreenFade : MonoBehaviour
 
             if (isRotate)
             {
-                ratioX = (float)Screen.width / m_texture.height;
-                ratioY = (float)Screen.height / m_texture.width;
+                ratioX = (float)Screen.height / m_texture.width;
+                ratioY = (float)Screen.width / m_texture.height;
                 screenWidth = Screen.height;
                 screenHeight = Screen.width;
             }
