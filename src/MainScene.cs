@@ -423,7 +423,7 @@ public class MainScene : PMiniGame
 
     protected void AddWeatherParticles()
     {
-        string mDateTime = System.DateTime.Now.ToString("yyyy:MM:dd");
+        string mDateTime = System.DateTime.Now.ToString("yyyy:MM:dd", System.Globalization.CultureInfo.InvariantCulture);
         string[] mDateTimeArray = mDateTime.Split(':');
         int mDay = int.Parse(mDateTimeArray[2]);
         // The day of the month picks one of three weather effects. Day 31 gives 31 % 3 = 1, plus
