@@ -599,7 +599,9 @@ public class ScrollItem : DirtyObject {
                 //
                 // 由于设置了新的父对象，原父对象的panel将不在控制当前嵌入到新父对象的widget显示
                 //
-                panel = parent.transform.GetComponent<UIWidget>().panel;
+                panel = parent.GetComponent<UIPanel>();
+                if (!panel)
+                    panel = parent.transform.GetComponent<UIWidget>().panel;
                 if (panel)
                 {
                     if (widget.panel)
