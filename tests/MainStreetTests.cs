@@ -134,7 +134,7 @@ public class MainStreetTests : IDisposable
 
     static string Outfit(string role, int index, string type) => GameProgressData.Instance.QueryDress(role, index, type);
 
-    // job 4: a new customer takes the next index and the template's outfit
+    // A new customer takes the next index and the template's outfit
     [Fact]
     public void NextCustomerWrapsFrom20To1AndWearsItsTemplateOutfit()
     {
@@ -171,7 +171,7 @@ public class MainStreetTests : IDisposable
         Assert.StartsWith("Hat_", Outfit(MainSceneDogTemplate.Tem(20).DogKey, 20, "Hat"));
     }
 
-    // job 5: a room opens only with a dog waiting there and not finished
+    // A room opens only with a dog waiting there and not finished
     [Fact]
     public void TappingASeatedDogsTipOpensItsRoom()
     {
@@ -219,7 +219,7 @@ public class MainStreetTests : IDisposable
         Assert.Equal(expected == Room.Warns, !s.CanClick(room));
     }
 
-    // job 6: panning keeps the camera within the street
+    // Panning keeps the camera within the street
     [Theory]
     [InlineData(-100f, 0.3f, 0.3f)]
     [InlineData(-10000f, 2.5f, 2.3f)]   // dragged past the right edge, eased back inside on release
@@ -237,7 +237,7 @@ public class MainStreetTests : IDisposable
         Assert.Equal(afterRelease, Camera.main.transform.position.x, 3);
     }
 
-    // job 7: first-run tutorial
+    // First-run tutorial
     [Fact]
     public void EndingTheGuideClearsItAndGivesTouchBack()
     {
@@ -273,7 +273,7 @@ public class MainStreetTests : IDisposable
         Assert.Equal(stillGuiding, GameProgressData.IsGuide());
     }
 
-    // job 8: paying at the cashier
+    // Paying at the cashier
     [Fact]
     public void PayingAddsTheEarnedCoinsOnce()
     {
@@ -300,7 +300,7 @@ public class MainStreetTests : IDisposable
         Assert.True(GameProgressData.MakeUpDogKey == null && GameProgressData.DressDogKey == null && GameProgressData.NailDogKey == null && GameProgressData.SpaDogKey == null);
     }
 
-    // job 9: the coin balance
+    // The coin balance
     [Theory]
     [InlineData(100, 250, "350")]
     [InlineData(500, -200, "300")]
@@ -336,7 +336,7 @@ public class MainStreetTests : IDisposable
         Assert.Equal(1, arrived);
     }
 
-    // job 16: achievement pop on Main
+    // Achievement pop on Main
     // AchievePop kept inactive (its Init finds scene content), given what AchieveShow reads.
     class Pop : AchievePop
     {
@@ -383,7 +383,7 @@ public class MainStreetTests : IDisposable
         Assert.True(again.TouchOn);
     }
 
-    // job 30: a dog's look restored from saved keys. A main-street dog without its art.
+    // A dog's look restored from saved keys. A main-street dog without its art.
     class Look : P000Dog
     {
         protected override void SuperAwake() { } protected override void SuperStart() { }
@@ -427,7 +427,7 @@ public class MainStreetTests : IDisposable
         Assert.Equal(finished ? string.Empty : "Eyelash_05", Saved(dog, T.Eyelash));
     }
 
-    // issue 9 item 5: the title dog handles the end of a walk once
+    // The title dog handles the end of a walk once
 
     class TitleScene : P006Scene
     {

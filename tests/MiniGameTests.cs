@@ -212,7 +212,7 @@ public class MiniGameTests
 
     static float Settle(HeartProgressBar bar) { UnityEngine.Host.RunFrames(30, 0.05f); return bar.GetCurProgressBarValue(); }
 
-    // ---- job 10: P001 bath ----
+    // ---- P001 bath ----
     [Fact]
     public void BrushingOffEveryBranchRaisesTheHeartBarAndFinishMarksTheSpaDoneWithCoins()
     {
@@ -275,7 +275,7 @@ public class MiniGameTests
         P001TrayContorller.bubbleShowIndex = 0;
     }
 
-    // ---- job 11: P002 dress-up ----
+    // ---- P002 dress-up ----
 
     // A tile whose drag is relayed to the list as ScrollContainer.SetItemList relays the tiles it builds; the
     // item's model (art) has a renderer.
@@ -358,7 +358,7 @@ public class MiniGameTests
         Assert.Equal(4, PlayerPrefs.GetInt("[Role1002_DressClothes_DressKeyClothes_06_Color]_3_ColorItemIndex", 0));
     }
 
-    // ---- job 12: P003 make-up ----
+    // ---- P003 make-up ----
     // The dog as its prefab has it: the face bones and the seven make-up planes (skinned mesh, mesh collider,
     // canvas), all a unit square round the dog's origin.
     static P003Dog MadeUpDog()
@@ -447,7 +447,7 @@ public class MiniGameTests
         dog.ClearMakeUpRecoverDic();
     }
 
-    // ---- job 13: P004 nails ----
+    // ---- P004 nails ----
     [Fact]
     public void ShapeDraggedOntoANailMovesTheBarAMissDoesNotAndFinishMarksTheNailDoneWithCoins()
     {
@@ -579,7 +579,7 @@ public class MiniGameTests
         }
     }
 
-    // ---- job 25: item lists ----
+    // ---- item lists ----
     [Theory]
     [InlineData("locked", ScrollItem.State.Locked)]
     [InlineData("lockedBought", ScrollItem.State.Normal)]
@@ -619,7 +619,7 @@ public class MiniGameTests
         Assert.False(list.IsNewSign("Hat_05"));
     }
 
-    // ---- job 26: wish bubbles ----
+    // ---- wish bubbles ----
     [Fact]
     public void BathWishPaysAThousandOnlyForTheWishedTool()
     {

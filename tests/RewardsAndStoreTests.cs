@@ -4,7 +4,7 @@ using Spine.Unity;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 14-22: achievement rewards and counting, store, coin purchase, locks, get-free videos, sign-in, age.</summary>
+/// <summary>Achievement rewards and counting, store, coin purchase, locks, get-free videos, sign-in, age.</summary>
 public class RewardsAndStoreTests
 {
     static GameProgressData Data => Singleton<GameProgressData>.Instance;
@@ -50,7 +50,7 @@ public class RewardsAndStoreTests
         return go.AddComponent<T>();
     }
 
-    // ---- job 14: P005 claim rewards ----
+    // ---- P005 claim rewards ----
 
     class Gallery : P005Scene
     {
@@ -96,7 +96,7 @@ public class RewardsAndStoreTests
         Assert.Equal(1, Data.GetAchievementObtainedCount());
     }
 
-    // ---- job 15: achievement counting ----
+    // ---- achievement counting ----
 
     [Fact]
     public void AnAchievementUnlocksAtItsTemplateCountAndCountsOnceTowardAchi10()
@@ -131,7 +131,7 @@ public class RewardsAndStoreTests
         Assert.True(Data.IsAchievementCanGet("Achievement_10"));
     }
 
-    // ---- job 17: store purchase callback ----
+    // ---- store purchase callback ----
 
     [Theory]
     [InlineData(false)]
@@ -176,7 +176,7 @@ public class RewardsAndStoreTests
         Assert.False(Data.IsGet10000CoinsPurchasedAll());
     }
 
-    // ---- job 18: buy an item with coins ----
+    // ---- buy an item with coins ----
 
     [Theory]
     [InlineData(500, "tips_cost", "btn_ok", true)]
@@ -211,7 +211,7 @@ public class RewardsAndStoreTests
         Assert.False(dialog.gameObject.activeSelf);
     }
 
-    // ---- job 19: locked items ----
+    // ---- locked items ----
 
     static LockObject Lock(Store.StoreType type, bool needCoin)
     {
@@ -274,7 +274,7 @@ public class RewardsAndStoreTests
         Assert.Equal(shown, Shown(Lock(Store.StoreType.Costumes, needCoin)));
     }
 
-    // ---- job 20: get free by watching videos ----
+    // ---- get free by watching videos ----
 
     static GetFreePanel GetFree(string key)
     {
@@ -330,7 +330,7 @@ public class RewardsAndStoreTests
         Assert.False(GetFreePanel.IsMaleUnlock("MaleRole02"));
     }
 
-    // ---- job 21: daily sign-in ----
+    // ---- daily sign-in ----
 
     // The sign-in screen as its prefab holds it: seven days under "DaysBack" (a button with its collider, the
     // Lock/UnLock faces with their labels and icons), the title; the coin box and the game menu beside it.
@@ -400,7 +400,7 @@ public class RewardsAndStoreTests
         Assert.Equal(shows, SignInManager.ShowSign() != null);
     }
 
-    // ---- job 22: age dialog ----
+    // ---- age dialog ----
 
     static AgeDialog Age(Action onOk = null)
     {

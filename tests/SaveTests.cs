@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 27: saved progress read back in the next run (prefs dropped from memory, the file kept).</summary>
+/// <summary>Saved progress read back in the next run (prefs dropped from memory, the file kept).</summary>
 public class SaveTests
 {
     static GameProgressData Data => Singleton<GameProgressData>.Instance;

@@ -9,7 +9,7 @@ public class ScenesTests
     private static readonly FieldInfo NextScene = typeof(LoadingScene).GetField("sNextScene", BindingFlags.NonPublic | BindingFlags.Static);
     private static readonly FieldInfo CurScene = typeof(LoadingScene).GetField("sCurScene", BindingFlags.NonPublic | BindingFlags.Static);
 
-    // Job 2 with the player's scenes: the loading screen opens over the current scene and ignores a second call;
+    // A scene change with the player's scenes: the loading screen opens over the current scene and ignores a second call;
     // with its content in place (its dogs, the fade's "Widget", "ReviewVersion") it goes on to the target,
     // whose "PBase" is the target's page while the loading screen still lives.
     [Fact]
@@ -57,7 +57,7 @@ public class ScenesTests
         new GameObject { name = "ReviewVersion" };
     }
 
-    // Issue 5: a page loaded by the start runs PBase's hooks through to OnLoaded, where PMiniGame stores the page.
+    // A page loaded by the start runs PBase's hooks through to OnLoaded, where PMiniGame stores the page.
     [Fact]
     public void LoadingAPageRunsItsHooksThroughToOnLoaded()
     {
@@ -111,7 +111,7 @@ public class ScenesTests
         return go.AddComponent<AdsProbe>();
     }
 
-    // Job 3: the first scene change shows the Startup ad once; later ones the Default ad on the way into Main.
+    // The first scene change shows the Startup ad once; later ones the Default ad on the way into Main.
     [Fact]
     public void FirstSceneChangeShowsTheStartupAdOnceThenTheDefaultAdIntoMain()
     {
@@ -190,7 +190,7 @@ public class ScenesTests
         public static bool Open { get { return isShow; } set { isShow = value; } }
     }
 
-    // Job 23: the leave-game prompt runs the caller's callback on Yes only, after the board hides.
+    // The leave-game prompt runs the caller's callback on Yes only, after the board hides.
     [Theory]
     [InlineData("Buttonyes", true)]
     [InlineData("Buttonno", false)]
@@ -255,7 +255,7 @@ public class ScenesTests
         Assert.Equal(expected, got);
     }
 
-    // Job 24: the snapshot's buttons share, mail and save the last screenshot.
+    // The snapshot's buttons share, mail and save the last screenshot.
     [Theory]
     [InlineData("ButtonShare", "SharePhoto ")]
     [InlineData("ButtonEmail", "SendEMail |PuppySalon!")]

@@ -6,7 +6,7 @@ using Xunit;
 
 public class SoundAndLanguageTests
 {
-    // Job 28: a key plays its template's clip through WJSound2D until stopped; muted or unknown, nothing plays.
+    // A key plays its template's clip through WJSound2D until stopped; muted or unknown, nothing plays.
     [Theory]
     [InlineData("000:001", false, true)]
     [InlineData("000:001", true, false)]
@@ -41,7 +41,7 @@ public class SoundAndLanguageTests
         Assert.Equal(music, WJSound2D.BackgroundMusic);
     }
 
-    // Issue 9 item 3: a looping FXPlayer keeps its effect's id, so destroying it stops the loop.
+    // A looping FXPlayer keeps its effect's id, so destroying it stops the loop.
     [Fact]
     public void DestroyingALoopingFXPlayerStopsItsEffect()
     {
@@ -64,7 +64,7 @@ public class SoundAndLanguageTests
         ((System.Collections.IDictionary)table.GetField("msData", flags).GetValue(null)).Clear();
     }
 
-    // Job 29: the language setting picks the texts (labels, notifications) and the audio folder.
+    // The language setting picks the texts (labels, notifications) and the audio folder.
     [Theory]
     [InlineData(SystemLanguage.Chinese, "金币", "亲爱的", "Audio/Chinese/")]
     [InlineData(SystemLanguage.English, "coins", "Sweetie", "Audio/English/")]

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Xunit;
 
-/// <summary>The item tables read as their callers read them (issue 7).</summary>
+/// <summary>The item tables read as their callers read them.</summary>
 public class TableTests
 {
     [Fact]
