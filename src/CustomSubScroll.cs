@@ -145,6 +145,9 @@ public class CustomSubScroll : CustomScroll {
             gameObject.SetActive(true);
             state = ScrollState.Showing;
             scrollState = state;
+            // A hide slide still running (its state forced to Hided) is stopped, so its completion
+            // cannot deactivate the panel during the show.
+            gameObject.transform.DOKill();
             gameObject.transform.DOLocalMoveX(targetPos.x, duration).SetEase(Ease.InOutCubic).OnComplete(() =>
             {
                 baseScroll.Enabled = true;

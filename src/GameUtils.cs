@@ -1014,6 +1014,7 @@ public class WJAction : MonoBehaviour
 {
     public float duration = 1;
     public float time, delayTime;
+    public string actionName;
     private bool run;
     private float calcDelay;
     public bool pause;
@@ -1089,10 +1090,9 @@ public class WJAction : MonoBehaviour
         WJAction[] actions = target.GetComponents<WJAction>();
         foreach (WJAction action in actions)
         {
-            // Compares the component's name, which is the GameObject's name and is shared by every
-            // WJAction on that object. A match therefore stops every action on the target, not
-            // just one.
-            if (action.name == actionName)
+            // Compares the action's own name, which the caller sets on the returned action, so
+            // the other actions on the target keep running.
+            if (action.actionName == actionName)
             {
                 action.Run = false;
             }

@@ -212,6 +212,10 @@ public class P000Dog : Dog
 		
 		Object.Destroy(newRt);
 		
+		renderTexture.Release();
+		
+		Object.Destroy(renderTexture);
+		
 		Object.Destroy (mat);
 		
 		return itemList[0].saveItemTexture;

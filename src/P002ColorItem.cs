@@ -78,10 +78,12 @@ public class P002ColorItem : DirtyObject
         P002ColorItem ret;
         GameObject itemObj = WJUtils.InstantiatePrefab(prefabPath, parent.gameObject);
         itemObj.transform.localPosition = localPos;
-        // AddComponent runs Awake at once, before mIconName is set below, so the First/Last check
-        // in Awake sees the name at that moment, not the one passed in.
+        // The object is inactive while the item is added, so Awake waits for SetActive(true) and
+        // its First/Last check sees the name passed in.
+        itemObj.SetActive(false);
         ret = itemObj.AddComponent<P002ColorItem>();
         ret.mIconName = iconName;
+        itemObj.SetActive(true);
         return ret;
     }
     #endregion

@@ -738,7 +738,8 @@ public class P005Scene : PMiniGame
 
     /// <summary>
     /// Plays the pop-up icon's action and replays it every 6 s. The remove-then-add keeps one
-    /// completion handler attached across replays.
+    /// completion handler attached across replays. The timer lives on the icon, so it pauses
+    /// while the icon is hidden and ends when the icon is destroyed.
     /// </summary>
     protected void AchievementPopShowAni(SkeletonAnimation achieveSkeleton)
     {
@@ -746,7 +747,7 @@ public class P005Scene : PMiniGame
         achieveSkeleton.loop = false;
         achieveSkeleton.AnimationState.Complete -= PopShowPlayAniIdle;
         achieveSkeleton.AnimationState.Complete += PopShowPlayAniIdle;
-        Schedule a = Schedule.scheduleOnce(this.gameObject, delegate(float aa)
+        Schedule a = Schedule.scheduleOnce(achieveSkeleton.gameObject, delegate(float aa)
             {
                 AchievementPopShowAni(achieveSkeleton);
             }, 6.0f);

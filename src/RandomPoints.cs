@@ -169,6 +169,7 @@ public class RandomPoints : MonoBehaviour
         if (indexList.Count ==0)
         {
             Debug.LogError("没有可用点！");
+            return -1;
         }
 
         returnIndex = Random.Range(0, indexList.Count);

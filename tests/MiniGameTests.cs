@@ -358,6 +358,30 @@ public class MiniGameTests
         Assert.Equal(4, PlayerPrefs.GetInt("[Role1002_DressClothes_DressKeyClothes_06_Color]_3_ColorItemIndex", 0));
     }
 
+    // A colour's icon reports a tap; the palette's First and Last end entries take no touch.
+    [Fact]
+    public void ColourItemsReportATapAndTheEndEntriesDoNot()
+    {
+        World.Fresh();
+        GameObject prefab = Resources.Load<GameObject>("UI/Game/Prefabs/P002/ColorItem");
+        GameObject icon = World.Add<UISprite>("Icon", prefab).gameObject;
+        icon.AddComponent<BoxCollider>();
+        icon.AddComponent<DragObject>();
+        World.Add<UISprite>("Selected", prefab);
+        GameObject list = Obj("ColorItemsList");
+        string tapped = null;
+        foreach (string name in new[] { "First", "dress_color01" })
+        {
+            P002ColorItem item = P002ColorItem.Generate("UI/Game/Prefabs/P002/ColorItem", name, -1, list.transform, Vector3.zero);
+            item.OnClick += (P002ColorItem _item) => tapped = _item.mIconName;
+            UnityEngine.Host.Step();
+            GameObject tap = item.transform.Find("Icon").gameObject;
+            UICamera.Press(tap, true);
+            UICamera.Press(tap, false);
+            Assert.Equal(name == "First" ? null : name, tapped);
+        }
+    }
+
     // ---- P003 make-up ----
     // The dog as its prefab has it: the face bones and the seven make-up planes (skinned mesh, mesh collider,
     // canvas), all a unit square round the dog's origin.

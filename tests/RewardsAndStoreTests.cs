@@ -54,6 +54,9 @@ public class RewardsAndStoreTests
 
     class Gallery : P005Scene
     {
+        protected override void SuperAwake() { } protected override void SuperStart() { } protected override void OnLoaded() { }
+        public GameObject Shown => mNewAchieve;
+
         public void Build()
         {
             mRewardNotice = Kid(null, "RewardNotice");
@@ -94,6 +97,32 @@ public class RewardsAndStoreTests
         Assert.Equal(50 + AchievementTemplate.Tem("Achi_04").AchieveItemRewardCount, Data.GetCoins());
         Assert.True(Data.IsAchievementObtained("Achievement_01"));
         Assert.Equal(1, Data.GetAchievementObtainedCount());
+    }
+
+    // A pop-up replaced by the next one is no longer replayed: its 6 s timer ends with it.
+    [Fact]
+    public void AReplacedPopUpIconIsNoLongerReplayed()
+    {
+        Fresh();
+        GameObject icon = Resources.Load<GameObject>("UI/Game/Prefabs/P005/Achieve_04");
+        icon.AddComponent<MeshRenderer>();
+        icon.AddComponent<SkeletonAnimation>();
+        GameObject slot = Kid(null, "Achi_04");
+        Kid<SkeletonAnimation>(slot, "finger").gameObject.AddComponent<FingerTip>();
+        GameObject achieve = Kid<NGUIEventDelegate>(slot, "Achieve").gameObject;
+        Gallery gallery = World.Add<Gallery>("PBase");
+        gallery.Build();
+        Host.Step();
+        Data.AchievementCanGet("Achievement_01");
+
+        gallery.Tap(achieve);
+        Host.RunFrames(60);
+        SkeletonAnimation first = gallery.Shown.GetComponent<SkeletonAnimation>();
+        Assert.Equal("aniIdle", first.AnimationName);
+        gallery.Tap(achieve);
+        Host.RunFrames(150);
+
+        Assert.Equal("aniIdle", first.AnimationName);
     }
 
     // ---- achievement counting ----

@@ -273,6 +273,44 @@ public class ScenesTests
         if (button != "ButtonPhotos") Assert.EndsWith("Screenshot.png", line);
     }
 
+    // The photo page's sub list closed by HideChoicedSubScroll and opened again at once stays open.
+    [Fact]
+    public void SubListReopenedRightAfterHideChoicedSubScrollStaysOpen()
+    {
+        World.Fresh();
+        new GameObject { name = "DoubleItems" };
+        GameObject main = new GameObject { name = "Scroll" };
+        CustomSubScroll sub = World.Add<CustomSubScroll>("SubScroll", main);
+        CustomDoubleScroll scroll = main.AddComponent<CustomDoubleScroll>();
+        Host.Step();
+        sub.Show();
+        Host.RunFrames(30);
+        Assert.Equal(ScrollState.Showed, sub.state);
+
+        scroll.HideChoicedSubScroll();
+        Host.RunFrames(3);
+        Assert.True(sub.Show());
+        Host.RunFrames(30);
+
+        Assert.True(sub.gameObject.activeSelf);
+        Assert.Equal(ScrollState.Showed, sub.state);
+    }
+
+    // A named action stops alone; the other actions on the same object run on.
+    [Fact]
+    public void StoppingANamedActionLeavesTheOtherActionsOnTheObjectRunning()
+    {
+        World.Fresh();
+        GameObject box = new GameObject { name = "spin" };
+        float spun = 0, scaled = 0;
+        WJAction.runAction(box, (float time) => spun = time, 1f).actionName = "spin";
+        WJAction.runAction(box, (float time) => scaled = time, 1f);
+        WJAction.stopActionByName(box, "spin");
+        Host.RunFrames(10);
+        Assert.Equal(0, spun);
+        Assert.True(scaled > 0);
+    }
+
     [Theory]
     [InlineData(PageNumber.Photo, 1)]
     [InlineData(PageNumber.P002, 0)]
