@@ -75,16 +75,22 @@ public class RewardsAndStoreTests
         }
     }
 
-    [Fact]
-    public void TappingAnEarnedAchievementPaysItsRewardOnlyTheFirstTime()
+    /// <summary>The pop-up icon prefab of Achi_04 and its slot in the grid; the slot's "Achieve" button.</summary>
+    static GameObject EarnedSlot()
     {
-        Fresh();
         GameObject icon = Resources.Load<GameObject>("UI/Game/Prefabs/P005/Achieve_04");
         icon.AddComponent<MeshRenderer>();
         icon.AddComponent<SkeletonAnimation>();
         GameObject slot = Kid(null, "Achi_04");
         Kid<SkeletonAnimation>(slot, "finger").gameObject.AddComponent<FingerTip>();
-        GameObject achieve = Kid<NGUIEventDelegate>(slot, "Achieve").gameObject;
+        return Kid<NGUIEventDelegate>(slot, "Achieve").gameObject;
+    }
+
+    [Fact]
+    public void TappingAnEarnedAchievementPaysItsRewardOnlyTheFirstTime()
+    {
+        Fresh();
+        GameObject achieve = EarnedSlot();
         Gallery gallery = Off<Gallery>("PBase");
         gallery.Build();
         Host.Step();
@@ -104,12 +110,7 @@ public class RewardsAndStoreTests
     public void AReplacedPopUpIconIsNoLongerReplayed()
     {
         Fresh();
-        GameObject icon = Resources.Load<GameObject>("UI/Game/Prefabs/P005/Achieve_04");
-        icon.AddComponent<MeshRenderer>();
-        icon.AddComponent<SkeletonAnimation>();
-        GameObject slot = Kid(null, "Achi_04");
-        Kid<SkeletonAnimation>(slot, "finger").gameObject.AddComponent<FingerTip>();
-        GameObject achieve = Kid<NGUIEventDelegate>(slot, "Achieve").gameObject;
+        GameObject achieve = EarnedSlot();
         Gallery gallery = World.Add<Gallery>("PBase");
         gallery.Build();
         Host.Step();
