@@ -439,14 +439,6 @@ public class MainStreetTests : IDisposable
         protected override void SuperAwake() { } protected override void SuperStart() { }
     }
 
-    // A walk-point query for a tag that no point carries gives -1 instead of throwing.
-    [Fact]
-    public void RandomPointsQueryForATagNoPointCarriesGivesMinusOne()
-    {
-        RandomPoints points = World.Add<RandomPoints>("RandomPoints");
-        Assert.Equal(-1, points.RandomQuery((uint)RandomPoints.PointTag.CenterArea));
-    }
-
     class CountingWalker : P006DogAI
     {
         public int walkEnds;
@@ -474,5 +466,13 @@ public class MainStreetTests : IDisposable
 
         Assert.Equal(1, walker.walkEnds);
         Assert.Equal((int)DogAI.E_DogAniType.SitState, animator.GetInteger("State"));
+    }
+
+    // A walk-point query for a tag that no point carries gives -1 instead of throwing.
+    [Fact]
+    public void RandomPointsQueryForATagNoPointCarriesGivesMinusOne()
+    {
+        RandomPoints points = World.Add<RandomPoints>("RandomPoints");
+        Assert.Equal(-1, points.RandomQuery((uint)RandomPoints.PointTag.CenterArea));
     }
 }
